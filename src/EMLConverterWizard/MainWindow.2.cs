@@ -54,7 +54,8 @@ namespace EMLConverterWizard
 
 		private void OnSourceSelectionChanged(object sender, System.EventArgs e)
 		{
-
+			strSourceDirectory = pathTextBox.Text;
+			ReloadTree();
 		}
 
 		private void OnFolderNodeChecked(object sender, System.Windows.Forms.TreeViewEventArgs e)
@@ -300,8 +301,37 @@ namespace EMLConverterWizard
 		{
 		}
 
+		/// <summary>
+		/// Starts a run on the ticked files, or on the source folder when none is ticked. A click
+		/// during a run cancels it between files.
+		/// </summary>
 		private void OnStartButtonClick(object sender, System.EventArgs e)
 		{
+			if (c6e3a0aac72b939a8bb5b7da9e067b8c4 != null && c6e3a0aac72b939a8bb5b7da9e067b8c4.IsAlive)
+			{
+				c591a3bd8f811c422cbb1218c42562eb5 = true;
+				return;
+			}
+			srcMboxFiles = CollectCheckedFiles(folderTree.Nodes);
+			if (srcMboxFiles.Count == 0 && Directory.Exists(strSourceDirectory))
+			{
+				srcMboxFiles.Add(strSourceDirectory);
+			}
+			if (srcMboxFiles.Count == 0)
+			{
+				UpdateStatusText(-2);
+				return;
+			}
+			if (outputTextBox.Text == "")
+			{
+				CreateDefaultOutputFolder();
+			}
+			outputTextBox.Enabled = false;
+			outputButton.Enabled = false;
+			isRunning = true;
+			c591a3bd8f811c422cbb1218c42562eb5 = false;
+			c6e3a0aac72b939a8bb5b7da9e067b8c4 = new System.Threading.Thread(Process_Handler);
+			c6e3a0aac72b939a8bb5b7da9e067b8c4.Start();
 		}
 
 		private void OnSourceLabelClick(object sender, System.EventArgs e)

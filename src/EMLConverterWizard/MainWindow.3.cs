@@ -58,13 +58,13 @@ namespace EMLConverterWizard
 						{
 							break;
 						}
-						c5119a563becfeed93227dbd1ad5d6e35(num);
+						UpdateProgress(num);
 						// to increment count...
 						num ++;
 						string strPdfShortName = string.Empty;
 						// With no backslash in the path, the short name stays empty and the output
 						// path becomes the folder plus a trailing backslash.
-						int iFindchar = strTreePath.LastIndexOf('\\');
+						int iFindchar = strTreePath.LastIndexOf(Path.DirectorySeparatorChar);
 						if(iFindchar != -1) 
 						{
 							strPdfShortName = strTreePath.Substring(iFindchar + 1);
@@ -273,7 +273,7 @@ namespace EMLConverterWizard
 							docSource.OptimizeResources();
 							docSource.Save(strPdfOutputPath);
 						}
-						else if(c573e9deae7ac965e95b7255a58c6e70a.Checked)
+						else if(dateRadioButton.Checked)
 						{
 							Aspose.Pdf.Facades.PdfFileInfo pdfInfoFacade = new Aspose.Pdf.Facades.PdfFileInfo() ;
 							pdfInfoFacade.BindPdf(strTreePath);
@@ -293,7 +293,7 @@ namespace EMLConverterWizard
 							{
 								docSource = new Aspose.Pdf.Document(strTreePath);
 							}
-							DateTime finDateTime = ca549fb0cc243a9ecc25a98561d20db6b.Value;
+							DateTime finDateTime = datePicker.Value;
 							string strJSToSend = string.Empty ;																												
 							strJSToSend = "var global_nYear = " + finDateTime.Year.ToString() + ";" + "\r\n\t";
 							// JavaScript Date months run from 0, so one is subtracted; for
@@ -305,7 +305,7 @@ namespace EMLConverterWizard
 							// configured URL and closes the document.
 							strJSToSend +=   @"function nag() {var aDate = new Date();var bDate = new Date(global_nYear,global_nMonth,global_nDay);if(aDate >= bDate) { " +
 								"app.alert(\"<<Your message here>>\");" + "\r\n\r\n\t\t" +
-								"app.launchURL(\"" + cc2e09baf676091f79c6458d35dac931d + "\");" +
+								"app.launchURL(\"" + dateTextBox.Text + "\");" +
 								"this.closeDoc();" + "\t" + "}";
 							strJSToSend +=	"\t" + "}";
 							Aspose.Pdf.Annotations.JavascriptAction jsActn = new Aspose.Pdf.Annotations.JavascriptAction(strJSToSend);
@@ -352,7 +352,7 @@ namespace EMLConverterWizard
 								// through TempPdf.pdf and written back over the copy. strTreePath
 								// then points at the watermarked copy, so the password protection
 								// below applies to it.
-								string strPath2use = cf1cf0a1f481c828e5da4fd4caacfce43 + strPdfShortName;
+								string strPath2use = tempFolder + strPdfShortName;
 								File.Copy(strTreePath,strPath2use,true);
 								if(c16b7f9570b72a25afe30c3ca285c980a && File.Exists(strPath2use))
 								{
@@ -374,11 +374,11 @@ namespace EMLConverterWizard
 										// sits beneath the existing page content. It is centred on
 										// the page, rotated 45 degrees, 20 points in size and
 										// drawn at 40% fill opacity.
-										cb.SetFontAndSize(iTextSharp.text.pdf.BaseFont.CreateFont("Arial", "Cp1250" ,false),20);
+										cb.SetFontAndSize(iTextSharp.text.pdf.BaseFont.CreateFont(iTextSharp.text.pdf.BaseFont.HELVETICA, "Cp1250" ,false),20);
 										iTextSharp.text.pdf.PdfGState state = new iTextSharp.text.pdf.PdfGState();
 										state.FillOpacity = 0.4f;
 										cb.SetGState(state);
-										cb.SetColorFill(iTextSharp.text.BaseColor.BLUE);
+										cb.SetColorFill(iTextSharp.text.BaseColor.Blue);
 										cb.BeginText();
 										cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_CENTER, "PDFBuddy by Sample Vendor Ltd", pageRect.Width/2, pageRect.Height/2, 45);
 										cb.EndText();
@@ -400,8 +400,8 @@ namespace EMLConverterWizard
 							
 							Syncfusion.Pdf.Parsing.PdfLoadedDocument ld = new Syncfusion.Pdf.Parsing.PdfLoadedDocument(strTreePath);
 							// Then using this loaded document, set the security options
-							ld.Security.UserPassword = c51ccfcea1e799afa53792b5fc544386b.Text;
-							ld.Security.OwnerPassword = ca3683a779b2db1abd789d25a8b6cfa49.Text;
+							ld.Security.UserPassword = nameTextBox.Text;
+							ld.Security.OwnerPassword = prefixTextBox.Text;
 							// also enable or disable permission flags:
 							ld.Security.Permissions = Syncfusion.Pdf.Security.PdfPermissionsFlags.Default;
 							// now save only the ld loaded here...
@@ -428,11 +428,11 @@ namespace EMLConverterWizard
 							{
 								iTextSharp.text.Rectangle pageRect = r.GetPageSizeWithRotation(page);
 								iTextSharp.text.pdf.PdfContentByte cb = stamp.GetUnderContent(page);
-								cb.SetFontAndSize(iTextSharp.text.pdf.BaseFont.CreateFont("Arial", "Cp1250" ,false), 20);
+								cb.SetFontAndSize(iTextSharp.text.pdf.BaseFont.CreateFont(iTextSharp.text.pdf.BaseFont.HELVETICA, "Cp1250" ,false), 20);
 								iTextSharp.text.pdf.PdfGState state = new iTextSharp.text.pdf.PdfGState();
 								state.FillOpacity = 0.4f;
 								cb.SetGState(state);
-								cb.SetColorFill(iTextSharp.text.BaseColor.BLUE);
+								cb.SetColorFill(iTextSharp.text.BaseColor.Blue);
 								cb.BeginText();
 								cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_CENTER, 
 									"PDFBuddy by Sample Vendor Ltd", pageRect.Width/2f, pageRect.Height/2f, 45f);
@@ -486,9 +486,9 @@ namespace EMLConverterWizard
 							// The search starts at index 3 to pass a drive prefix, so
 							// "C:\Docs\a\b.pdf" gives "C:\Docs". A path with no later backslash
 							// falls back to its first three characters, such as "C:\".
-							if(c375d35176dd8be4572f7770e4f7ebcdc  == string.Empty)
+							if(selectedPath  == string.Empty)
 							{
-								int intOrgPos = srcMboxFiles[i].ToString().IndexOf("\\",3);
+								int intOrgPos = srcMboxFiles[i].ToString().IndexOf(Path.DirectorySeparatorChar,3);
 								if(intOrgPos != -1)
 								{
 									string strNew = srcMboxFiles[i].ToString().Substring(0,intOrgPos);
@@ -505,12 +505,12 @@ namespace EMLConverterWizard
 						catch
 						{}
 						string strContainerName = string.Empty;
-						int intfind = srcMboxFiles[i].ToString().LastIndexOf('\\');
+						int intfind = srcMboxFiles[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
 						if(intfind != -1)
 						{
 							strContainerName = (srcMboxFiles[i].ToString()).Substring(intfind + 1);
-							cbc25776de1d1ae97e31a1320debb64f5 = (srcMboxFiles[i].ToString()).Substring(0,intfind);
-							string strTempGlobal = cbc25776de1d1ae97e31a1320debb64f5;
+							currentFileName = (srcMboxFiles[i].ToString()).Substring(0,intfind);
+							string strTempGlobal = currentFileName;
 							// Long folder paths are cut to their last 40 characters and prefixed
 							// with "..."; a 50-character path keeps characters 10 to 49.
 							if(strTempGlobal.Length > 40)
@@ -518,14 +518,14 @@ namespace EMLConverterWizard
 								strTempGlobal = strTempGlobal.Remove(0,strTempGlobal.Length - 40);
 								strTempGlobal = "..." + strTempGlobal;
 							}
-							cbc25776de1d1ae97e31a1320debb64f5 = strTempGlobal;
+							currentFileName = strTempGlobal;
 							intfind = strContainerName.ToString().LastIndexOf('.');
 							if(intfind != -1) strContainerName = strContainerName.ToString().Substring(0,intfind);
 						}
 						// Now Create the directory to receive the files at this location...
 						string strFolderName = string.Empty;
 						string strTailFolderName = string.Empty;
-						intfind = strSourceDirectory.ToString().LastIndexOf('\\');
+						intfind = strSourceDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
 						if(intfind != -1)
 						{
 							strTailFolderName = strSourceDirectory.ToString().Substring(intfind + 1);
@@ -533,7 +533,7 @@ namespace EMLConverterWizard
 							try
 							{
 								// Here we explicitly specify the filename...
-								strFolderName = cdf53cdefa437ccbc24e59c0a09c15902.Text + @"\" + strFolderName;
+								strFolderName = outputTextBox.Text + @"\" + strFolderName;
 								if(!Directory.Exists(strFolderName)) Directory.CreateDirectory(strFolderName);
 							}
 							catch{}
@@ -541,7 +541,7 @@ namespace EMLConverterWizard
 						}
 						else
 						{
-							strFolderName = cdf53cdefa437ccbc24e59c0a09c15902.Text;
+							strFolderName = outputTextBox.Text;
 						}												
 						if(strSourceDirectory != srcMboxFiles[i].ToString()) 
 						{												
@@ -549,11 +549,11 @@ namespace EMLConverterWizard
 							// is created under the output folder, so the output mirrors the source
 							// tree; the file name itself is left behind.
 							string strFile = srcMboxFiles[i].ToString().Substring(SourceCounter + 1);
-							intfind = strSourceDirectory.ToString().LastIndexOf('\\');
+							intfind = strSourceDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
 							if(intfind != -1)
 							{
 							
-								while((intfind = strFile.IndexOf('\\')) != -1)
+								while((intfind = strFile.IndexOf(Path.DirectorySeparatorChar)) != -1)
 								{
 									string strReqFolder = strFile.Substring(0,intfind);
 									if(!Directory.Exists(strFolderName + @"\" + strReqFolder))
@@ -568,7 +568,7 @@ namespace EMLConverterWizard
 						}
 						// GET THE Previous Folder count...
 						string strPrevFoldName = string.Empty;
-						int itmpPos = srcMboxFiles[i].ToString().LastIndexOf('\\');
+						int itmpPos = srcMboxFiles[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
 						if(itmpPos != -1)
 						{
 							strPrevFoldName = srcMboxFiles[i].ToString().Substring(0,itmpPos);
@@ -599,15 +599,15 @@ namespace EMLConverterWizard
 				if(c591a3bd8f811c422cbb1218c42562eb5) strDisplayUser = "Process was Cancelled... ";			
 				else strDisplayUser = "All Files Added to folder named ";
 
-				strDisplayUser += "\r\n" + cdf53cdefa437ccbc24e59c0a09c15902.Text.Trim();
-				string global_strOutputPath = cdf53cdefa437ccbc24e59c0a09c15902.Text;
-				c13176800c9e2dc5c79db557339beaae3();
-				System.Windows.Forms.DialogResult dlgResDnLoad =  EMLConverterWizard.MainWindow.TopMostMessageBox.Show(strDisplayUser, c5482d55f3b4ff8f0a8b0118a77e48498);
+				strDisplayUser += "\r\n" + outputTextBox.Text.Trim();
+				string global_strOutputPath = outputTextBox.Text;
+				ResetControls();
+				System.Windows.Forms.DialogResult dlgResDnLoad =  EMLConverterWizard.MainWindow.TopMostMessageBox.Show(strDisplayUser, messageBoxTitle);
 				// The answer to the totals question is not acted on here.
 				if(c16b7f9570b72a25afe30c3ca285c980a)
 				{
 					string strTempDispalyCount =  "Do you want to generate a 'Totals File' ?";
-					DialogResult dlgResTotFile= EMLConverterWizard.MainWindow.TopMostMessageBox.Show(strTempDispalyCount , c5482d55f3b4ff8f0a8b0118a77e48498);
+					DialogResult dlgResTotFile= EMLConverterWizard.MainWindow.TopMostMessageBox.Show(strTempDispalyCount , messageBoxTitle);
 				}
 				// Opens the Directory...
 				if (Directory.Exists(global_strOutputPath)) 
@@ -629,7 +629,7 @@ namespace EMLConverterWizard
 		private string FindFileDir(string strFullName)
 		{
 			string strReturn;
-			int iPos = strFullName.LastIndexOf("\\");
+			int iPos = strFullName.LastIndexOf(Path.DirectorySeparatorChar);
 			if(iPos != -1)
 			{
 				strReturn = strFullName.Substring(0,iPos);
@@ -657,7 +657,7 @@ namespace EMLConverterWizard
 							if(c6e3a0aac72b939a8bb5b7da9e067b8c4 != null) c6e3a0aac72b939a8bb5b7da9e067b8c4.Suspend();
 							string strLeftToDo1 = "Please cancel the program first , if you want to exit the application.";
 							MessageBoxButtons		buttonsx=System.Windows.Forms.MessageBoxButtons.OK;
-							DialogResult eresult = System.Windows.Forms.MessageBox.Show(strLeftToDo1, c5482d55f3b4ff8f0a8b0118a77e48498, buttonsx,
+							DialogResult eresult = System.Windows.Forms.MessageBox.Show(strLeftToDo1, messageBoxTitle, buttonsx,
 								System.Windows.Forms.MessageBoxIcon.Warning);
 							if(c6e3a0aac72b939a8bb5b7da9e067b8c4 != null) c6e3a0aac72b939a8bb5b7da9e067b8c4.Resume();
 							e.Cancel = true;
@@ -668,7 +668,7 @@ namespace EMLConverterWizard
 				catch{}
 				string strLeftToDo = "Are you sure you want to exit PDFBuddy?";
 				MessageBoxButtons	buttons=System.Windows.Forms.MessageBoxButtons.YesNo;
-				DialogResult result = System.Windows.Forms.MessageBox.Show(strLeftToDo, c5482d55f3b4ff8f0a8b0118a77e48498, buttons,
+				DialogResult result = System.Windows.Forms.MessageBox.Show(strLeftToDo, messageBoxTitle, buttons,
 					System.Windows.Forms.MessageBoxIcon.Question);
 				if(result == DialogResult.Yes)
 				{

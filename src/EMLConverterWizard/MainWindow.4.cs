@@ -1,6 +1,5 @@
 using Resources;
 using EMLConverterWizard;
-using EMLConverterWizard.Properties;
 using FolderSelect;
 using System;
 using System.ComponentModel;
@@ -65,7 +64,7 @@ namespace EMLConverterWizard
 
 					if (files.Length > 0)
 					{
-						int pos = files[0].ToString().LastIndexOf('\\');
+						int pos = files[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
 						if (pos != -1)
 						{
 							firstFile = files[0].Substring(0, pos);
@@ -120,7 +119,7 @@ namespace EMLConverterWizard
 					if (subDirectory.ToLower().EndsWith(StringTable.GetString(9720)))
 					{
 						string strEachFile = string.Empty;
-						int pos = subDirectory.ToString().LastIndexOf('\\');
+						int pos = subDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
 						if (pos != -1)
 						{
 							strEachFile = subDirectory.ToString().Substring(pos + 1);
@@ -142,7 +141,7 @@ namespace EMLConverterWizard
 					subDirectory = recursDir[loop];
 					{
 						string strEachDirectory = string.Empty;
-						int pos = subDirectory.ToString().LastIndexOf('\\');
+						int pos = subDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
 						if (pos != -1)
 						{
 							strEachDirectory = subDirectory.ToString().Substring(pos + 1);
@@ -218,7 +217,7 @@ namespace EMLConverterWizard
 					if (selectedFiles.Length > 0)
 					{
 						string sourceFolder = string.Empty;
-						int pos = selectedFiles[0].ToString().LastIndexOf('\\');
+						int pos = selectedFiles[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
 						if (pos != -1)
 						{
 							// sourceFolder keeps the trailing backslash. strSourceDirectory drops
@@ -244,7 +243,7 @@ namespace EMLConverterWizard
 							{
 								fileName = selectedFiles[i];
 								string strFile = string.Empty;
-								int pos1 = fileName.ToString().LastIndexOf('\\');
+								int pos1 = fileName.ToString().LastIndexOf(Path.DirectorySeparatorChar);
 								if (pos1 != -1)
 								{
 									strFile = fileName.ToString().Substring(pos1 + 1);
@@ -313,6 +312,28 @@ namespace EMLConverterWizard
 			catch
 			{
 			}
+		}
+
+		/// <summary>
+		/// Clears the tree and fills it from the source on the fill worker. Returns false, and
+		/// scans nothing, when there is no source yet or a fill is still running.
+		/// </summary>
+		private bool TreeView()
+		{
+			if (pathTextBox.Text.Length == 0 || fillTreeWorker.IsBusy)
+			{
+				return false;
+			}
+			folderTree.Nodes.Clear();
+			busyGroupBox.Visible = true;
+			stopButton.Visible = true;
+			fillTreeWorker.RunWorkerAsync();
+			return true;
+		}
+
+		private void ReloadTree()
+		{
+			TreeView();
 		}
 
 		public delegate void _FillTree();

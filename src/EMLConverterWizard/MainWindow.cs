@@ -6,7 +6,6 @@ using System.Security.Principal;
 using Microsoft.Win32;
 
 using Aspose.Pdf;
-using Aspose.Pdf.Generator;
 using System.Reflection;
 using Syncfusion.Licensing;
 
@@ -89,6 +88,10 @@ namespace EMLConverterWizard
             else
             {
                 PDFBuddyWizard.Properties.Settings.Default.last_used_directory = folders[0].Trim();
+                // Mono's Binding does not follow the setting, so the source box reads it again;
+                // its TextChanged makes the folder the source.
+                pathTextBox.DataBindings["Text"].ReadValue();
+                fileSelected = false;
             }
         }
         private void OnDragEnter(object sender, DragEventArgs e)

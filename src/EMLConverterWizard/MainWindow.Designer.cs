@@ -1,0 +1,415 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace EMLConverterWizard
+{
+	public partial class MainWindow
+	{
+		private System.ComponentModel.IContainer components = null;
+
+		private System.Windows.Forms.MenuStrip mainMenu;
+		private System.Windows.Forms.ToolStripMenuItem helpMenu;
+		private System.Windows.Forms.ToolStripMenuItem helpMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem sampleMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem websiteMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem helperMenuItem;
+		private System.Windows.Forms.Label sourceLabel;
+		private System.Windows.Forms.TextBox pathTextBox;
+		private System.Windows.Forms.Button browseFolderButton;
+		private System.Windows.Forms.Button browseFilesButton;
+		private System.Windows.Forms.OpenFileDialog sourceFileDialog;
+		private System.Windows.Forms.TreeView folderTree;
+		private System.Windows.Forms.GroupBox busyGroupBox;
+		private System.Windows.Forms.Label statusLabel2;
+		private System.Windows.Forms.Button stopButton;
+		private System.ComponentModel.BackgroundWorker fillTreeWorker;
+		private System.Windows.Forms.Label outputLabel;
+		private System.Windows.Forms.TextBox outputTextBox;
+		private System.Windows.Forms.Button outputButton;
+		private System.Windows.Forms.FolderBrowserDialog outputFolderDialog;
+		private System.Windows.Forms.GroupBox optionsGroupBox;
+		private System.Windows.Forms.RadioButton ce34d53d23259a4c6267ed5a5094948ed;
+		private System.Windows.Forms.RadioButton ca1597efddaaab553a3df92baf11aca70;
+		private System.Windows.Forms.RadioButton c46e4107339d2a3ece7a2f2a0936f894d;
+		private System.Windows.Forms.RadioButton c06e49c87282f8ace94b20e5795bee7a4;
+		private System.Windows.Forms.RadioButton c668710b9f2d176af59111f70f6f54d5c;
+		private System.Windows.Forms.RadioButton dateRadioButton;
+		private System.Windows.Forms.RadioButton c3fd85eee85c558c67c7858df975451f0;
+		private System.Windows.Forms.RadioButton fieldRadioButton;
+		private System.Windows.Forms.Label dateLabel;
+		private System.Windows.Forms.DateTimePicker datePicker;
+		private System.Windows.Forms.TextBox dateTextBox;
+		private System.Windows.Forms.Label nameLabel;
+		private System.Windows.Forms.TextBox nameTextBox;
+		private System.Windows.Forms.Label valueLabel;
+		private System.Windows.Forms.Label keyLabel;
+		private System.Windows.Forms.TextBox prefixTextBox;
+		private System.Windows.Forms.Label prefixLabel;
+		private System.Windows.Forms.Button convertButton;
+		private System.Windows.Forms.Panel statusPanel;
+		private System.Windows.Forms.ProgressBar progressBar;
+		private System.Windows.Forms.Label statusLabel;
+		private System.Windows.Forms.LinkLabel homepageLink;
+		private System.Windows.Forms.LinkLabel githubLink;
+		private System.Windows.Forms.LinkLabel supportForumLink;
+
+		private string strSourceDirectory;
+		private bool fileSelected;
+		private List<string> srcMboxFiles = new List<string>();
+		private TreeNode lastAddedNode;
+		private TreeNode machineNode;
+		private bool stopRequested;
+		private string tempFolder;
+		private string selectedPath;
+		private string currentFileName;
+		private string outputSubfolderName;
+		private string launchArguments;
+		private string messageBoxTitle = "PDF Batch Wizard";
+		private bool isRunning;
+		private bool limitResults = true;
+		// The conversion thread, the flag that cancels it between files, and the trial flag.
+		private Thread c6e3a0aac72b939a8bb5b7da9e067b8c4;
+		private volatile bool c591a3bd8f811c422cbb1218c42562eb5;
+		private bool c16b7f9570b72a25afe30c3ca285c980a = true;
+
+		public MainWindow()
+		{
+			InitializeComponent();
+		}
+
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.mainMenu = new System.Windows.Forms.MenuStrip();
+			this.helpMenu = new System.Windows.Forms.ToolStripMenuItem();
+			this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.sampleMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.websiteMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.helperMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.sourceLabel = new System.Windows.Forms.Label();
+			this.pathTextBox = new System.Windows.Forms.TextBox();
+			this.browseFolderButton = new System.Windows.Forms.Button();
+			this.browseFilesButton = new System.Windows.Forms.Button();
+			this.sourceFileDialog = new System.Windows.Forms.OpenFileDialog();
+			this.folderTree = new System.Windows.Forms.TreeView();
+			this.busyGroupBox = new System.Windows.Forms.GroupBox();
+			this.statusLabel2 = new System.Windows.Forms.Label();
+			this.stopButton = new System.Windows.Forms.Button();
+			this.fillTreeWorker = new System.ComponentModel.BackgroundWorker();
+			this.outputLabel = new System.Windows.Forms.Label();
+			this.outputTextBox = new System.Windows.Forms.TextBox();
+			this.outputButton = new System.Windows.Forms.Button();
+			this.outputFolderDialog = new System.Windows.Forms.FolderBrowserDialog();
+			this.optionsGroupBox = new System.Windows.Forms.GroupBox();
+			this.ce34d53d23259a4c6267ed5a5094948ed = new System.Windows.Forms.RadioButton();
+			this.ca1597efddaaab553a3df92baf11aca70 = new System.Windows.Forms.RadioButton();
+			this.c46e4107339d2a3ece7a2f2a0936f894d = new System.Windows.Forms.RadioButton();
+			this.c06e49c87282f8ace94b20e5795bee7a4 = new System.Windows.Forms.RadioButton();
+			this.c668710b9f2d176af59111f70f6f54d5c = new System.Windows.Forms.RadioButton();
+			this.dateRadioButton = new System.Windows.Forms.RadioButton();
+			this.c3fd85eee85c558c67c7858df975451f0 = new System.Windows.Forms.RadioButton();
+			this.fieldRadioButton = new System.Windows.Forms.RadioButton();
+			this.dateLabel = new System.Windows.Forms.Label();
+			this.datePicker = new System.Windows.Forms.DateTimePicker();
+			this.dateTextBox = new System.Windows.Forms.TextBox();
+			this.nameLabel = new System.Windows.Forms.Label();
+			this.nameTextBox = new System.Windows.Forms.TextBox();
+			this.valueLabel = new System.Windows.Forms.Label();
+			this.keyLabel = new System.Windows.Forms.Label();
+			this.prefixTextBox = new System.Windows.Forms.TextBox();
+			this.prefixLabel = new System.Windows.Forms.Label();
+			this.convertButton = new System.Windows.Forms.Button();
+			this.statusPanel = new System.Windows.Forms.Panel();
+			this.progressBar = new System.Windows.Forms.ProgressBar();
+			this.statusLabel = new System.Windows.Forms.Label();
+			this.homepageLink = new System.Windows.Forms.LinkLabel();
+			this.githubLink = new System.Windows.Forms.LinkLabel();
+			this.supportForumLink = new System.Windows.Forms.LinkLabel();
+			this.mainMenu.SuspendLayout();
+			this.busyGroupBox.SuspendLayout();
+			this.optionsGroupBox.SuspendLayout();
+			this.statusPanel.SuspendLayout();
+			this.SuspendLayout();
+			//
+			// mainMenu
+			//
+			this.mainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.helpMenu });
+			this.mainMenu.Location = new System.Drawing.Point(0, 0);
+			this.mainMenu.Name = "mainMenu";
+			this.mainMenu.Size = new System.Drawing.Size(784, 24);
+			//
+			// helpMenu
+			//
+			this.helpMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+				this.helpMenuItem, this.sampleMenuItem, this.websiteMenuItem, this.helperMenuItem });
+			this.helpMenu.Name = "helpMenu";
+			this.helpMenu.Text = "&Help";
+			this.helpMenuItem.Name = "helpMenuItem";
+			this.helpMenuItem.Text = "Help";
+			this.helpMenuItem.Click += new System.EventHandler(this.OpenHelpClick);
+			this.sampleMenuItem.Name = "sampleMenuItem";
+			this.sampleMenuItem.Text = "Open sample";
+			this.sampleMenuItem.Click += new System.EventHandler(this.OpenSampleClick);
+			this.websiteMenuItem.Name = "websiteMenuItem";
+			this.websiteMenuItem.Text = "Website";
+			this.websiteMenuItem.Click += new System.EventHandler(this.OpenWebsiteClick);
+			this.helperMenuItem.Name = "helperMenuItem";
+			this.helperMenuItem.Text = "Launch helper";
+			this.helperMenuItem.Click += new System.EventHandler(this.LaunchHelperClick);
+			//
+			// sourceLabel, pathTextBox, browseFolderButton, browseFilesButton, sourceFileDialog
+			//
+			this.sourceLabel.AutoSize = true;
+			this.sourceLabel.Location = new System.Drawing.Point(12, 36);
+			this.sourceLabel.Name = "sourceLabel";
+			this.sourceLabel.Text = "Source:";
+			this.pathTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", global::PDFBuddyWizard.Properties.Settings.Default, "last_used_directory", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+			this.pathTextBox.Location = new System.Drawing.Point(70, 33);
+			this.pathTextBox.Name = "pathTextBox";
+			this.pathTextBox.Size = new System.Drawing.Size(520, 20);
+			this.pathTextBox.Text = global::PDFBuddyWizard.Properties.Settings.Default.last_used_directory;
+			this.pathTextBox.TextChanged += new System.EventHandler(this.OnSourceSelectionChanged);
+			this.browseFolderButton.Location = new System.Drawing.Point(596, 31);
+			this.browseFolderButton.Name = "browseFolderButton";
+			this.browseFolderButton.Size = new System.Drawing.Size(85, 23);
+			this.browseFolderButton.Text = "Folder...";
+			this.browseFolderButton.Click += new System.EventHandler(this.OnBrowseSourceClicked);
+			this.browseFilesButton.Location = new System.Drawing.Point(687, 31);
+			this.browseFilesButton.Name = "browseFilesButton";
+			this.browseFilesButton.Size = new System.Drawing.Size(85, 23);
+			this.browseFilesButton.Text = "Files...";
+			this.browseFilesButton.Click += new System.EventHandler(this.BrowseSourceClick);
+			this.sourceFileDialog.Filter = "PDF files (*.pdf)|*.pdf";
+			this.sourceFileDialog.Multiselect = true;
+			//
+			// folderTree
+			//
+			this.folderTree.CheckBoxes = true;
+			this.folderTree.DrawMode = System.Windows.Forms.TreeViewDrawMode.OwnerDrawText;
+			this.folderTree.Location = new System.Drawing.Point(12, 64);
+			this.folderTree.Name = "folderTree";
+			this.folderTree.Size = new System.Drawing.Size(360, 400);
+			this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderNodeChecked);
+			this.folderTree.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderNodeExpanding);
+			this.folderTree.DrawNode += new System.Windows.Forms.DrawTreeNodeEventHandler(this.OnDrawFolderNode);
+			//
+			// busyGroupBox
+			//
+			this.busyGroupBox.Controls.Add(this.statusLabel2);
+			this.busyGroupBox.Controls.Add(this.stopButton);
+			this.busyGroupBox.Location = new System.Drawing.Point(42, 220);
+			this.busyGroupBox.Name = "busyGroupBox";
+			this.busyGroupBox.Size = new System.Drawing.Size(300, 80);
+			this.busyGroupBox.Visible = false;
+			this.statusLabel2.Location = new System.Drawing.Point(10, 20);
+			this.statusLabel2.Name = "statusLabel2";
+			this.statusLabel2.Size = new System.Drawing.Size(280, 20);
+			this.stopButton.Location = new System.Drawing.Point(110, 46);
+			this.stopButton.Name = "stopButton";
+			this.stopButton.Size = new System.Drawing.Size(80, 23);
+			this.stopButton.Text = "Stop";
+			this.stopButton.Click += new System.EventHandler(this.AskToContinue);
+			this.fillTreeWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.OnFillTreeWork);
+			//
+			// outputLabel, outputTextBox, outputButton
+			//
+			this.outputLabel.AutoSize = true;
+			this.outputLabel.Location = new System.Drawing.Point(384, 67);
+			this.outputLabel.Name = "outputLabel";
+			this.outputLabel.Text = "Output folder:";
+			this.outputTextBox.Location = new System.Drawing.Point(384, 86);
+			this.outputTextBox.Name = "outputTextBox";
+			this.outputTextBox.Size = new System.Drawing.Size(348, 20);
+			this.outputButton.Location = new System.Drawing.Point(738, 84);
+			this.outputButton.Name = "outputButton";
+			this.outputButton.Size = new System.Drawing.Size(34, 23);
+			this.outputButton.Text = "...";
+			this.outputButton.Click += new System.EventHandler(this.OnChooseOutputFolderClicked);
+			//
+			// optionsGroupBox and the operation radio buttons
+			//
+			this.optionsGroupBox.Controls.Add(this.ce34d53d23259a4c6267ed5a5094948ed);
+			this.optionsGroupBox.Controls.Add(this.ca1597efddaaab553a3df92baf11aca70);
+			this.optionsGroupBox.Controls.Add(this.c46e4107339d2a3ece7a2f2a0936f894d);
+			this.optionsGroupBox.Controls.Add(this.c06e49c87282f8ace94b20e5795bee7a4);
+			this.optionsGroupBox.Controls.Add(this.c668710b9f2d176af59111f70f6f54d5c);
+			this.optionsGroupBox.Controls.Add(this.dateRadioButton);
+			this.optionsGroupBox.Controls.Add(this.c3fd85eee85c558c67c7858df975451f0);
+			this.optionsGroupBox.Controls.Add(this.fieldRadioButton);
+			this.optionsGroupBox.Controls.Add(this.dateLabel);
+			this.optionsGroupBox.Controls.Add(this.datePicker);
+			this.optionsGroupBox.Controls.Add(this.dateTextBox);
+			this.optionsGroupBox.Controls.Add(this.nameLabel);
+			this.optionsGroupBox.Controls.Add(this.nameTextBox);
+			this.optionsGroupBox.Controls.Add(this.valueLabel);
+			this.optionsGroupBox.Controls.Add(this.keyLabel);
+			this.optionsGroupBox.Controls.Add(this.prefixTextBox);
+			this.optionsGroupBox.Controls.Add(this.prefixLabel);
+			this.optionsGroupBox.Location = new System.Drawing.Point(384, 116);
+			this.optionsGroupBox.Name = "optionsGroupBox";
+			this.optionsGroupBox.Size = new System.Drawing.Size(388, 300);
+			this.optionsGroupBox.Text = "Operation";
+			this.ce34d53d23259a4c6267ed5a5094948ed.AutoSize = true;
+			this.ce34d53d23259a4c6267ed5a5094948ed.Checked = true;
+			this.ce34d53d23259a4c6267ed5a5094948ed.Location = new System.Drawing.Point(12, 20);
+			this.ce34d53d23259a4c6267ed5a5094948ed.Name = "ce34d53d23259a4c6267ed5a5094948ed";
+			this.ce34d53d23259a4c6267ed5a5094948ed.Text = "Remove blank pages";
+			this.ca1597efddaaab553a3df92baf11aca70.AutoSize = true;
+			this.ca1597efddaaab553a3df92baf11aca70.Location = new System.Drawing.Point(12, 43);
+			this.ca1597efddaaab553a3df92baf11aca70.Name = "ca1597efddaaab553a3df92baf11aca70";
+			this.ca1597efddaaab553a3df92baf11aca70.Text = "Remove JavaScript";
+			this.c46e4107339d2a3ece7a2f2a0936f894d.AutoSize = true;
+			this.c46e4107339d2a3ece7a2f2a0936f894d.Location = new System.Drawing.Point(12, 66);
+			this.c46e4107339d2a3ece7a2f2a0936f894d.Name = "c46e4107339d2a3ece7a2f2a0936f894d";
+			this.c46e4107339d2a3ece7a2f2a0936f894d.Text = "Remove images";
+			this.c06e49c87282f8ace94b20e5795bee7a4.AutoSize = true;
+			this.c06e49c87282f8ace94b20e5795bee7a4.Location = new System.Drawing.Point(12, 89);
+			this.c06e49c87282f8ace94b20e5795bee7a4.Name = "c06e49c87282f8ace94b20e5795bee7a4";
+			this.c06e49c87282f8ace94b20e5795bee7a4.Text = "List embedded fonts";
+			this.c668710b9f2d176af59111f70f6f54d5c.AutoSize = true;
+			this.c668710b9f2d176af59111f70f6f54d5c.Location = new System.Drawing.Point(12, 112);
+			this.c668710b9f2d176af59111f70f6f54d5c.Name = "c668710b9f2d176af59111f70f6f54d5c";
+			this.c668710b9f2d176af59111f70f6f54d5c.Text = "Optimise resources";
+			this.dateRadioButton.AutoSize = true;
+			this.dateRadioButton.Location = new System.Drawing.Point(12, 135);
+			this.dateRadioButton.Name = "dateRadioButton";
+			this.dateRadioButton.Text = "Add an expiry date";
+			this.dateRadioButton.CheckedChanged += new System.EventHandler(this.DateRadioChanged);
+			this.c3fd85eee85c558c67c7858df975451f0.AutoSize = true;
+			this.c3fd85eee85c558c67c7858df975451f0.Location = new System.Drawing.Point(12, 158);
+			this.c3fd85eee85c558c67c7858df975451f0.Name = "c3fd85eee85c558c67c7858df975451f0";
+			this.c3fd85eee85c558c67c7858df975451f0.Text = "Flatten form fields";
+			this.fieldRadioButton.AutoSize = true;
+			this.fieldRadioButton.Location = new System.Drawing.Point(12, 181);
+			this.fieldRadioButton.Name = "fieldRadioButton";
+			this.fieldRadioButton.Text = "Protect with passwords";
+			this.fieldRadioButton.CheckedChanged += new System.EventHandler(this.FieldRadioChanged);
+			//
+			// expiry date inputs
+			//
+			this.dateLabel.AutoSize = true;
+			this.dateLabel.Location = new System.Drawing.Point(12, 210);
+			this.dateLabel.Name = "dateLabel";
+			this.dateLabel.Text = "Expires on, then opens this URL:";
+			this.dateLabel.Visible = false;
+			this.datePicker.Location = new System.Drawing.Point(12, 230);
+			this.datePicker.Name = "datePicker";
+			this.datePicker.Size = new System.Drawing.Size(200, 20);
+			this.datePicker.Visible = false;
+			this.dateTextBox.Location = new System.Drawing.Point(12, 258);
+			this.dateTextBox.Name = "dateTextBox";
+			this.dateTextBox.Size = new System.Drawing.Size(360, 20);
+			this.dateTextBox.Visible = false;
+			//
+			// password inputs
+			//
+			this.nameLabel.AutoSize = true;
+			this.nameLabel.Location = new System.Drawing.Point(12, 213);
+			this.nameLabel.Name = "nameLabel";
+			this.nameLabel.Text = "User password:";
+			this.nameLabel.Visible = false;
+			this.nameTextBox.Location = new System.Drawing.Point(120, 210);
+			this.nameTextBox.Name = "nameTextBox";
+			this.nameTextBox.Size = new System.Drawing.Size(150, 20);
+			this.nameTextBox.Visible = false;
+			this.valueLabel.AutoSize = true;
+			this.valueLabel.Location = new System.Drawing.Point(276, 213);
+			this.valueLabel.Name = "valueLabel";
+			this.valueLabel.Text = "(to open)";
+			this.valueLabel.Visible = false;
+			this.keyLabel.AutoSize = true;
+			this.keyLabel.Location = new System.Drawing.Point(12, 243);
+			this.keyLabel.Name = "keyLabel";
+			this.keyLabel.Text = "Owner password:";
+			this.keyLabel.Visible = false;
+			this.prefixTextBox.Location = new System.Drawing.Point(120, 240);
+			this.prefixTextBox.Name = "prefixTextBox";
+			this.prefixTextBox.Size = new System.Drawing.Size(150, 20);
+			this.prefixTextBox.Visible = false;
+			this.prefixLabel.AutoSize = true;
+			this.prefixLabel.Location = new System.Drawing.Point(276, 243);
+			this.prefixLabel.Name = "prefixLabel";
+			this.prefixLabel.Text = "(to change)";
+			this.prefixLabel.Visible = false;
+			//
+			// convertButton
+			//
+			this.convertButton.Location = new System.Drawing.Point(672, 426);
+			this.convertButton.Name = "convertButton";
+			this.convertButton.Size = new System.Drawing.Size(100, 30);
+			this.convertButton.Text = "Convert";
+			this.convertButton.Click += new System.EventHandler(this.OnStartButtonClick);
+			//
+			// statusPanel
+			//
+			this.statusPanel.Controls.Add(this.progressBar);
+			this.statusPanel.Controls.Add(this.statusLabel);
+			this.statusPanel.Location = new System.Drawing.Point(12, 474);
+			this.statusPanel.Name = "statusPanel";
+			this.statusPanel.Size = new System.Drawing.Size(760, 46);
+			this.progressBar.Location = new System.Drawing.Point(0, 0);
+			this.progressBar.Name = "progressBar";
+			this.progressBar.Size = new System.Drawing.Size(760, 18);
+			this.progressBar.Visible = false;
+			this.statusLabel.Location = new System.Drawing.Point(0, 24);
+			this.statusLabel.Name = "statusLabel";
+			this.statusLabel.Size = new System.Drawing.Size(760, 18);
+			this.statusLabel.Visible = false;
+			//
+			// links
+			//
+			this.homepageLink.AutoSize = true;
+			this.homepageLink.Location = new System.Drawing.Point(12, 530);
+			this.homepageLink.Name = "homepageLink";
+			this.homepageLink.Text = "Homepage";
+			this.homepageLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnHomepageLinkClicked);
+			this.githubLink.AutoSize = true;
+			this.githubLink.Location = new System.Drawing.Point(120, 530);
+			this.githubLink.Name = "githubLink";
+			this.githubLink.Text = "GitHub";
+			this.githubLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnGithubLinkClicked);
+			this.supportForumLink.AutoSize = true;
+			this.supportForumLink.Location = new System.Drawing.Point(220, 530);
+			this.supportForumLink.Name = "supportForumLink";
+			this.supportForumLink.Text = "Support forum";
+			this.supportForumLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnSupportForumLinkClicked);
+			//
+			// MainWindow
+			//
+			this.AllowDrop = true;
+			this.ClientSize = new System.Drawing.Size(784, 556);
+			this.Controls.Add(this.busyGroupBox);
+			this.Controls.Add(this.folderTree);
+			this.Controls.Add(this.sourceLabel);
+			this.Controls.Add(this.pathTextBox);
+			this.Controls.Add(this.browseFolderButton);
+			this.Controls.Add(this.browseFilesButton);
+			this.Controls.Add(this.outputLabel);
+			this.Controls.Add(this.outputTextBox);
+			this.Controls.Add(this.outputButton);
+			this.Controls.Add(this.optionsGroupBox);
+			this.Controls.Add(this.convertButton);
+			this.Controls.Add(this.statusPanel);
+			this.Controls.Add(this.homepageLink);
+			this.Controls.Add(this.githubLink);
+			this.Controls.Add(this.supportForumLink);
+			this.Controls.Add(this.mainMenu);
+			this.MainMenuStrip = this.mainMenu;
+			this.Name = "MainWindow";
+			this.Text = messageBoxTitle;
+			this.DragEnter += new System.Windows.Forms.DragEventHandler(this.OnDragEnter);
+			this.DragDrop += new System.Windows.Forms.DragEventHandler(this.OnDragDrop);
+			this.Shown += new System.EventHandler(this.OnFormShown2);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainWindow_Closing);
+			this.mainMenu.ResumeLayout(false);
+			this.mainMenu.PerformLayout();
+			this.busyGroupBox.ResumeLayout(false);
+			this.optionsGroupBox.ResumeLayout(false);
+			this.optionsGroupBox.PerformLayout();
+			this.statusPanel.ResumeLayout(false);
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+	}
+}

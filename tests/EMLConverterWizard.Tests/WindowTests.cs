@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EMLConverterWizard.Tests
+{
+	/// <summary>The window as Program.Main shows it.</summary>
+	public class WindowTests
+	{
+		static MainWindow Show()
+		{
+			MainWindow window = new MainWindow();
+			window.Show();
+			Application.DoEvents();
+			return window;
+		}
+
+		[Fact]
+		public void ShownPreparesAnEmptyWorkFolder()
+		{
+			MainWindow window = Show();
+			string tempFolder = Wizard.Get<string>(window, "tempFolder");
+			Assert.True(Directory.Exists(tempFolder));
+			Assert.Empty(Directory.GetFiles(tempFolder));
+			window.Dispose();
+		}
+
+		[Fact]
+		public void DateAndPasswordOptionsShowTheirInputs()
+		{
+			MainWindow window = Show();
+			Wizard.Get<RadioButton>(window, "dateRadioButton").Checked = true;
+			Assert.True(Wizard.Get<DateTimePicker>(window, "datePicker").Visible);
+			Assert.True(Wizard.Get<TextBox>(window, "dateTextBox").Visible);
+			Assert.False(Wizard.Get<TextBox>(window, "nameTextBox").Visible);
+
+			Wizard.Get<RadioButton>(window, "fieldRadioButton").Checked = true;
+			Assert.False(Wizard.Get<DateTimePicker>(window, "datePicker").Visible);
+			Assert.True(Wizard.Get<TextBox>(window, "nameTextBox").Visible);
+			Assert.True(Wizard.Get<TextBox>(window, "prefixTextBox").Visible);
+			window.Dispose();
+		}
+
+		[Fact]
+		public void DroppedFolderBecomesTheSourceAndIsScanned()
+		{
+			MainWindow window = Show();
+			string folder = Wizard.NewFolder();
+			DataObject data = new DataObject(DataFormats.FileDrop, new[] { folder });
+			Wizard.Call(window, "OnDragDrop", window, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+
+			Assert.Equal(folder, Wizard.Get<TextBox>(window, "pathTextBox").Text);
+			Assert.Equal(folder, Wizard.Get<string>(window, "strSourceDirectory"));
+			Assert.True(Wizard.Get<GroupBox>(window, "busyGroupBox").Visible);
+			window.Dispose();
+		}
+
+		[Fact]
+		public void ConvertWithNothingToWorkWithStartsNoRun()
+		{
+			MainWindow window = Show();
+			Wizard.Call(window, "OnStartButtonClick", window, EventArgs.Empty);
+			Assert.Equal("Nothing To Work With", Wizard.Get<Label>(window, "statusLabel").Text);
+			Assert.Null(Wizard.Get<System.Threading.Thread>(window, "c6e3a0aac72b939a8bb5b7da9e067b8c4"));
+			window.Dispose();
+		}
+	}
+}
