@@ -16,6 +16,15 @@ namespace EMLConverterWizard.Tests
 			return window;
 		}
 
+		/// <summary>Lets a running tree fill end on this thread before the window goes.</summary>
+		static void Close(MainWindow window)
+		{
+			System.ComponentModel.BackgroundWorker worker = Wizard.Get<System.ComponentModel.BackgroundWorker>(window, "fillTreeWorker");
+			while (worker.IsBusy)
+				Application.DoEvents();
+			window.Dispose();
+		}
+
 		[Fact]
 		public void ShownPreparesAnEmptyWorkFolder()
 		{
@@ -23,7 +32,7 @@ namespace EMLConverterWizard.Tests
 			string tempFolder = Wizard.Get<string>(window, "tempFolder");
 			Assert.True(Directory.Exists(tempFolder));
 			Assert.Empty(Directory.GetFiles(tempFolder));
-			window.Dispose();
+			Close(window);
 		}
 
 		[Fact]
@@ -39,7 +48,7 @@ namespace EMLConverterWizard.Tests
 			Assert.False(Wizard.Get<DateTimePicker>(window, "datePicker").Visible);
 			Assert.True(Wizard.Get<TextBox>(window, "nameTextBox").Visible);
 			Assert.True(Wizard.Get<TextBox>(window, "prefixTextBox").Visible);
-			window.Dispose();
+			Close(window);
 		}
 
 		[Fact]
@@ -53,7 +62,8 @@ namespace EMLConverterWizard.Tests
 			Assert.Equal(folder, Wizard.Get<TextBox>(window, "pathTextBox").Text);
 			Assert.Equal(folder, Wizard.Get<string>(window, "strSourceDirectory"));
 			Assert.True(Wizard.Get<GroupBox>(window, "busyGroupBox").Visible);
-			window.Dispose();
+			Wizard.Get<TextBox>(window, "pathTextBox").Text = "";
+			Close(window);
 		}
 
 		[Fact]
@@ -63,7 +73,7 @@ namespace EMLConverterWizard.Tests
 			Wizard.Call(window, "OnStartButtonClick", window, EventArgs.Empty);
 			Assert.Equal("Nothing To Work With", Wizard.Get<Label>(window, "statusLabel").Text);
 			Assert.Null(Wizard.Get<System.Threading.Thread>(window, "c6e3a0aac72b939a8bb5b7da9e067b8c4"));
-			window.Dispose();
+			Close(window);
 		}
 	}
 }

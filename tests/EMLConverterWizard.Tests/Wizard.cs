@@ -6,6 +6,9 @@ using iTextSharp.text;
 using iTextSharp.text.pdf;
 using EMLConverterWizard;
 
+// Mono's WinForms is not safe for windows on several test threads at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace EMLConverterWizard.Tests
 {
 	/// <summary>A MainWindow as the program builds it, its private parts reached by name, and sample PDFs.</summary>
