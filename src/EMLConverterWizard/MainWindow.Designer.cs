@@ -295,7 +295,7 @@ namespace EMLConverterWizard
 			this.dateLabel.Visible = false;
 			this.datePicker.Location = new System.Drawing.Point(12, 230);
 			this.datePicker.Name = "datePicker";
-			this.datePicker.Size = new System.Drawing.Size(200, 20);
+			this.datePicker.Size = new System.Drawing.Size(260, 20);
 			this.datePicker.Visible = false;
 			this.dateTextBox.Location = new System.Drawing.Point(12, 258);
 			this.dateTextBox.Name = "dateTextBox";
