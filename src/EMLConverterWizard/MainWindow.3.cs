@@ -18,7 +18,7 @@ namespace EMLConverterWizard
 				string strDirecoryPath = strTreePath.ToString();
 				FileAttributes Attributes = File.GetAttributes(strDirecoryPath); 
 				bool bDirectory = false;
-				if((Attributes.ToString()).IndexOf("d") == -1)
+				if((Attributes & FileAttributes.Directory) != FileAttributes.Directory)
 				{
 					bDirectory = (Attributes != FileAttributes.Directory);
 				}				
@@ -307,7 +307,7 @@ namespace EMLConverterWizard
 								"app.alert(\"<<Your message here>>\");" + "\r\n\r\n\t\t" +
 								"app.launchURL(\"" + dateTextBox.Text + "\");" +
 								"this.closeDoc();" + "\t" + "}";
-							strJSToSend +=	"\t" + "}";
+							strJSToSend +=	"\t" + "}" + "\r\n\t" + "nag();";
 							Aspose.Pdf.Annotations.JavascriptAction jsActn = new Aspose.Pdf.Annotations.JavascriptAction(strJSToSend);
 							// Assigning OpenAction replaces any action the document already opened
 							// with.
@@ -453,11 +453,16 @@ namespace EMLConverterWizard
 							}
 						}
 					}
-					}catch(System.Exception){}
+					}catch(System.Exception excep)
+					{
+						// A file that is left with no output is named in the message at the end of the run.
+						if(!File.Exists(folderPath + "\\" + Path.GetFileName(strFiles[i]))) failedFiles.Add(strFiles[i] + " - " + excep.Message);
+					}
 				}
 			}
-			catch
+			catch(System.Exception excep)
 			{
+				failedFiles.Add(strTreePath + " - " + excep.Message);
 			}
 		}
 		/// <summary>
@@ -471,6 +476,7 @@ namespace EMLConverterWizard
 				int SourceCounter = strSourceDirectory.Length;
 				string prevfolder = string.Empty;
 				int int_local_folder_counter=0;
+				failedFiles.Clear();
 				for(int i=0;i<srcMboxFiles.Count;i++)
 				{
 					// Any checks...
@@ -597,6 +603,7 @@ namespace EMLConverterWizard
 				}
 				string strDisplayUser = string.Empty;
 				if(c591a3bd8f811c422cbb1218c42562eb5) strDisplayUser = "Process was Cancelled... ";			
+				else if(failedFiles.Count > 0) strDisplayUser = "These files could not be processed:" + "\r\n" + string.Join("\r\n", failedFiles.ToArray()) + "\r\n" + "The other files were added to folder named ";
 				else strDisplayUser = "All Files Added to folder named ";
 
 				strDisplayUser += "\r\n" + outputTextBox.Text.Trim();

@@ -57,6 +57,7 @@ namespace EMLConverterWizard
 		private string strSourceDirectory;
 		private bool fileSelected;
 		private List<string> srcMboxFiles = new List<string>();
+		private List<string> failedFiles = new List<string>();
 		private TreeNode lastAddedNode;
 		private TreeNode machineNode;
 		private bool stopRequested;

@@ -63,6 +63,7 @@ namespace EMLConverterWizard.Tests
 			Assert.Contains("global_nYear = 2030", script);
 			Assert.Contains("global_nMonth = 2", script);
 			Assert.Contains("app.launchURL(\"https://renew.test/\")", script);
+			Assert.EndsWith("}\r\n\tnag();", script);
 		}
 
 		[Fact]

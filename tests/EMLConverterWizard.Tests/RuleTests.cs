@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -26,6 +27,35 @@ namespace EMLConverterWizard.Tests
 				PdfDictionary fonts = new PdfReader(path).GetPageN(1).GetAsDict(PdfName.Resources).GetAsDict(PdfName.Font);
 				Assert.Contains(fonts.Keys, key => PdfName.Helvetica.Equals(fonts.GetAsDict(key).Get(PdfName.Basefont)));
 			}
+		}
+
+		[Fact]
+		public void ATickedReadOnlyFileIsProcessedAlone()
+		{
+			string output = Wizard.NewFolder();
+			string path = Wizard.MakeSample(Wizard.NewFolder(), "a.pdf");
+			File.SetAttributes(path, FileAttributes.ReadOnly);
+			Wizard.Call(new MainWindow(), "ReadFolderStructure", 0, 6, output, path, "");
+			Assert.True(File.Exists(Path.Combine(output, "a.pdf")));
+		}
+
+		[Fact]
+		public void OnlyAFileLeftWithNoOutputIsReportedAsNotProcessed()
+		{
+			string source = Wizard.NewFolder();
+			string output = Wizard.NewFolder();
+			Wizard.MakeSample(source, "a.pdf");
+			File.WriteAllText(Path.Combine(source, "b.pdf"), "not a pdf");
+			MainWindow window = new MainWindow();
+			Wizard.Call(window, "OnFormShown2", window, EventArgs.Empty);
+			Wizard.Get<RadioButton>(window, "fieldRadioButton").Checked = true;
+			Wizard.Get<TextBox>(window, "nameTextBox").Text = "user";
+			Wizard.Call(window, "ReadFolderStructure", 0, 6, output, source, "");
+
+			Assert.True(File.Exists(Path.Combine(output, "a.pdf")));
+			List<string> failed = Wizard.Get<List<string>>(window, "failedFiles");
+			Assert.Single(failed);
+			Assert.StartsWith(Path.Combine(source, "b.pdf") + " - ", failed[0]);
 		}
 
 		[Fact]
