@@ -653,10 +653,18 @@ namespace EMLConverterWizard
 				// the same second give the same path, and CreateDirectory then returns the
 				// existing folder without error.
 				RepairSiteDirectory = RepairSiteDirectory + "\\redacted-" + strDateTime;
-				DirectoryInfo di = System.IO.Directory.CreateDirectory(RepairSiteDirectory);
-				this.outputTextBox.Text = RepairSiteDirectory;
-				// Holds only the prefix, not the full timestamped name.
-				this.outputSubfolderName = @"redacted-";
+				try
+				{
+					DirectoryInfo di = System.IO.Directory.CreateDirectory(RepairSiteDirectory);
+					this.outputTextBox.Text = RepairSiteDirectory;
+					// Holds only the prefix, not the full timestamped name.
+					this.outputSubfolderName = @"redacted-";
+				}
+				catch (System.Exception ex)
+				{
+					// A folder where the subfolder cannot be made is refused and the output stays as it was.
+					MessageBox.Show(this, ex.Message);
+				}
 			}
 
 		}

@@ -362,6 +362,7 @@ namespace EMLConverterWizard
 									iTextSharp.text.pdf.PdfStamper	stamp = null;
 									r = new iTextSharp.text.pdf.PdfReader(strPath2use);
 									fs = new FileStream(strTempPath, System.IO.FileMode.Create);
+									try{
 									stamp = new iTextSharp.text.pdf.PdfStamper(r, fs);
 									iTextSharp.text.pdf.PdfWriter writer = stamp.Writer;
 
@@ -384,6 +385,7 @@ namespace EMLConverterWizard
 										cb.EndText();
 									}
 									stamp.Close(); r.Close();
+									}finally{ fs.Close(); }
 									if(c16b7f9570b72a25afe30c3ca285c980a)
 									{
 										// Delete the temporary file created now ..
@@ -420,6 +422,7 @@ namespace EMLConverterWizard
 							iTextSharp.text.pdf.PdfStamper	stamp = null;
 							r = new iTextSharp.text.pdf.PdfReader(strPdfOutputPath);
 							fs = new FileStream(strTempPath, System.IO.FileMode.Create);
+							try{
 							stamp = new iTextSharp.text.pdf.PdfStamper(r, fs);
 							iTextSharp.text.pdf.PdfWriter writer = stamp.Writer;
 
@@ -439,6 +442,7 @@ namespace EMLConverterWizard
 								cb.EndText();
 							}
 							stamp.Close(); r.Close();
+							}finally{ fs.Close(); }
 							if(c16b7f9570b72a25afe30c3ca285c980a)
 							{
 								// Delete the temporary file created now ..

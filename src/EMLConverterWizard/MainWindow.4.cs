@@ -256,7 +256,7 @@ namespace EMLConverterWizard
 								{
 									string right = strFile.Substring(strFile.Length - 5, 5);
 									if (right == StringTable.GetString(11419))
-										strFile = strFile.Replace(StringTable.GetString(11419), "");
+										strFile = strFile.Substring(0, strFile.Length - 5);
 								}
 								string sourceLocation = strFile;
 
@@ -273,6 +273,8 @@ namespace EMLConverterWizard
 			}
 			catch (System.Exception)
 			{
+				// A failed fill still ends the busy state.
+				RefreshTreeView();
 			}
 		}
 

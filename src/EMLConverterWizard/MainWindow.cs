@@ -113,7 +113,7 @@ namespace EMLConverterWizard
             try
             {
                 DateTime dt = DateTime.Now;
-                string ts = dt.ToString("MMddyyyyhhmmss");
+                string ts = dt.ToString("MMddyyyyHHmmss");
                 tempFolder = tempFolder + "\\" + "tempdata" + "\\" + ts;
                 try
                 {
