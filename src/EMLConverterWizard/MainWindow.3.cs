@@ -72,7 +72,7 @@ namespace EMLConverterWizard
 						string strPdfOutputPath = folderPath + "\\" + strPdfShortName;
 						// Options here 					
 
-						if(ce34d53d23259a4c6267ed5a5094948ed.Checked)
+						if(blankPagesRadioButton.Checked)
 						{
 							bool bSaved = false;
 							bool begSaved = false;							
@@ -132,7 +132,7 @@ namespace EMLConverterWizard
 								docSource.Save(strPdfOutputPath);
 							}
 						}
-						else if (ca1597efddaaab553a3df92baf11aca70.Checked)
+						else if (javaScriptRadioButton.Checked)
 						{
 							Aspose.Pdf.Facades.PdfFileInfo pdfInfoFacade = new Aspose.Pdf.Facades.PdfFileInfo() ;
 							pdfInfoFacade.BindPdf(strTreePath);
@@ -169,7 +169,7 @@ namespace EMLConverterWizard
 								File.Delete(strTreePath);
 							}
 						}
-						else if (c46e4107339d2a3ece7a2f2a0936f894d.Checked)
+						else if (imagesRadioButton.Checked)
 						{
 							Aspose.Pdf.Facades.PdfFileInfo pdfInfoFacade = new Aspose.Pdf.Facades.PdfFileInfo() ;
 							pdfInfoFacade.BindPdf(strTreePath);
@@ -200,7 +200,7 @@ namespace EMLConverterWizard
 							docSource.Save(strPdfOutputPath);
 							docSource.Dispose();
 						}
-						else if(c06e49c87282f8ace94b20e5795bee7a4.Checked)
+						else if(fontsRadioButton.Checked)
 						{
 							// Only the lower-case ".pdf" is removed; the font list is written as
 							// "<name>.fnt" in the output folder.
@@ -249,7 +249,7 @@ namespace EMLConverterWizard
 							}
 							outStream.Close();
 						}
-						else if (c668710b9f2d176af59111f70f6f54d5c.Checked)
+						else if (optimizeRadioButton.Checked)
 						{
 							Aspose.Pdf.Facades.PdfFileInfo pdfInfoFacade = new Aspose.Pdf.Facades.PdfFileInfo() ;
 							pdfInfoFacade.BindPdf(strTreePath);
@@ -314,7 +314,7 @@ namespace EMLConverterWizard
 							docSource.OpenAction = jsActn;
 							docSource.Save(strPdfOutputPath);
 						}
-						else if(c3fd85eee85c558c67c7858df975451f0.Checked)
+						else if(flattenRadioButton.Checked)
 						{
 							Aspose.Pdf.Facades.PdfFileInfo pdfInfoFacadex = new Aspose.Pdf.Facades.PdfFileInfo() ;
 							pdfInfoFacadex.BindPdf(strTreePath);

@@ -17,13 +17,13 @@ namespace EMLConverterWizard.Tests
 		[Fact]
 		public void RemoveBlankPagesDropsThePageThatDrawsNothing()
 		{
-			Assert.Equal(1, Output(Wizard.Run("ce34d53d23259a4c6267ed5a5094948ed")).NumberOfPages);
+			Assert.Equal(1, Output(Wizard.Run("blankPagesRadioButton")).NumberOfPages);
 		}
 
 		[Fact]
 		public void RemoveJavaScriptDropsDocumentScriptsAndTheOpenAction()
 		{
-			PdfReader reader = Output(Wizard.Run("ca1597efddaaab553a3df92baf11aca70"));
+			PdfReader reader = Output(Wizard.Run("javaScriptRadioButton"));
 			Assert.Null(reader.JavaScript);
 			PdfDictionary open = reader.Catalog.GetAsDict(PdfName.Openaction);
 			Assert.True(open == null || open.Get(PdfName.Js) == null);
@@ -32,7 +32,7 @@ namespace EMLConverterWizard.Tests
 		[Fact]
 		public void RemoveImagesClearsThePageImages()
 		{
-			PdfDictionary resources = Output(Wizard.Run("c46e4107339d2a3ece7a2f2a0936f894d")).GetPageN(1).GetAsDict(PdfName.Resources);
+			PdfDictionary resources = Output(Wizard.Run("imagesRadioButton")).GetPageN(1).GetAsDict(PdfName.Resources);
 			PdfDictionary xobjects = resources.GetAsDict(PdfName.Xobject);
 			Assert.True(xobjects == null || xobjects.Size == 0);
 		}
@@ -40,14 +40,14 @@ namespace EMLConverterWizard.Tests
 		[Fact]
 		public void ListFontsWritesEachFontNameOnce()
 		{
-			string folder = Wizard.Run("c06e49c87282f8ace94b20e5795bee7a4");
+			string folder = Wizard.Run("fontsRadioButton");
 			Assert.Equal(new[] { "Courier" }, File.ReadAllLines(Path.Combine(folder, "sample.fnt")));
 		}
 
 		[Fact]
 		public void OptimiseDropsUnusedObjects()
 		{
-			string folder = Wizard.Run("c668710b9f2d176af59111f70f6f54d5c");
+			string folder = Wizard.Run("optimizeRadioButton");
 			Assert.DoesNotContain("unused-object", File.ReadAllText(Path.Combine(folder, "sample.pdf")));
 		}
 
@@ -69,7 +69,7 @@ namespace EMLConverterWizard.Tests
 		[Fact]
 		public void FlattenLeavesNoFormFields()
 		{
-			Assert.Empty(Output(Wizard.Run("c3fd85eee85c558c67c7858df975451f0")).AcroFields.Fields);
+			Assert.Empty(Output(Wizard.Run("flattenRadioButton")).AcroFields.Fields);
 		}
 
 		[Fact]
