@@ -307,9 +307,9 @@ namespace EMLConverterWizard
 		/// </summary>
 		private void OnStartButtonClick(object sender, System.EventArgs e)
 		{
-			if (c6e3a0aac72b939a8bb5b7da9e067b8c4 != null && c6e3a0aac72b939a8bb5b7da9e067b8c4.IsAlive)
+			if (conversionThread != null && conversionThread.IsAlive)
 			{
-				c591a3bd8f811c422cbb1218c42562eb5 = true;
+				cancelRequested = true;
 				return;
 			}
 			srcMboxFiles = CollectCheckedFiles(folderTree.Nodes);
@@ -329,9 +329,9 @@ namespace EMLConverterWizard
 			outputTextBox.Enabled = false;
 			outputButton.Enabled = false;
 			isRunning = true;
-			c591a3bd8f811c422cbb1218c42562eb5 = false;
-			c6e3a0aac72b939a8bb5b7da9e067b8c4 = new System.Threading.Thread(Process_Handler);
-			c6e3a0aac72b939a8bb5b7da9e067b8c4.Start();
+			cancelRequested = false;
+			conversionThread = new System.Threading.Thread(Process_Handler);
+			conversionThread.Start();
 		}
 
 		private void OnSourceLabelClick(object sender, System.EventArgs e)

@@ -48,7 +48,7 @@ namespace EMLConverterWizard
 					{
 						// This flag is checked before every file, so setting it stops the batch
 						// between files rather than in the middle of one.
-						if(c591a3bd8f811c422cbb1218c42562eb5)
+						if(cancelRequested)
 						{
 							break;
 						}
@@ -486,7 +486,7 @@ namespace EMLConverterWizard
 					// Any checks...
 					try
 					{
-						if(c591a3bd8f811c422cbb1218c42562eb5)
+						if(cancelRequested)
 						{
 							break;
 						}
@@ -606,7 +606,7 @@ namespace EMLConverterWizard
 					catch{}// To paas through some of them with files of different format...
 				}
 				string strDisplayUser = string.Empty;
-				if(c591a3bd8f811c422cbb1218c42562eb5) strDisplayUser = "Process was Cancelled... ";			
+				if(cancelRequested) strDisplayUser = "Process was Cancelled... ";			
 				else if(failedFiles.Count > 0) strDisplayUser = "These files could not be processed:" + "\r\n" + string.Join("\r\n", failedFiles.ToArray()) + "\r\n" + "The other files were added to folder named ";
 				else strDisplayUser = "All Files Added to folder named ";
 
@@ -658,19 +658,19 @@ namespace EMLConverterWizard
 				try
 				{
 					// This first check is for the cancel process by the user.							
-					if(c6e3a0aac72b939a8bb5b7da9e067b8c4 != null)
+					if(conversionThread != null)
 					{
-						if(c6e3a0aac72b939a8bb5b7da9e067b8c4.IsAlive)
+						if(conversionThread.IsAlive)
 						{
 							// The worker thread is paused while the warning is shown and resumed
 							// afterwards, and the close is refused as long as that thread is
 							// alive.
-							if(c6e3a0aac72b939a8bb5b7da9e067b8c4 != null) c6e3a0aac72b939a8bb5b7da9e067b8c4.Suspend();
+							if(conversionThread != null) conversionThread.Suspend();
 							string strLeftToDo1 = "Please cancel the program first , if you want to exit the application.";
 							MessageBoxButtons		buttonsx=System.Windows.Forms.MessageBoxButtons.OK;
 							DialogResult eresult = System.Windows.Forms.MessageBox.Show(strLeftToDo1, messageBoxTitle, buttonsx,
 								System.Windows.Forms.MessageBoxIcon.Warning);
-							if(c6e3a0aac72b939a8bb5b7da9e067b8c4 != null) c6e3a0aac72b939a8bb5b7da9e067b8c4.Resume();
+							if(conversionThread != null) conversionThread.Resume();
 							e.Cancel = true;
 							return;
 						}

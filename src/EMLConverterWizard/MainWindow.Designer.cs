@@ -70,8 +70,8 @@ namespace EMLConverterWizard
 		private bool isRunning;
 		private bool limitResults = true;
 		// The conversion thread, the flag that cancels it between files, and the trial flag.
-		private Thread c6e3a0aac72b939a8bb5b7da9e067b8c4;
-		private volatile bool c591a3bd8f811c422cbb1218c42562eb5;
+		private Thread conversionThread;
+		private volatile bool cancelRequested;
 		private bool c16b7f9570b72a25afe30c3ca285c980a = true;
 
 		public MainWindow()

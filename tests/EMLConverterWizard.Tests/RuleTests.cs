@@ -64,7 +64,7 @@ namespace EMLConverterWizard.Tests
 			string source = Wizard.NewFolder();
 			string output = Wizard.NewFolder();
 			MainWindow window = new MainWindow();
-			Wizard.Set(window, "c591a3bd8f811c422cbb1218c42562eb5", true);
+			Wizard.Set(window, "cancelRequested", true);
 			Wizard.Call(window, "ReadFolderStructure", 0, 6, output, Wizard.MakeSample(source, "a.pdf"), "");
 			Assert.Empty(Directory.GetFiles(output));
 		}

@@ -72,7 +72,7 @@ namespace EMLConverterWizard.Tests
 			MainWindow window = Show();
 			Wizard.Call(window, "OnStartButtonClick", window, EventArgs.Empty);
 			Assert.Equal("Nothing To Work With", Wizard.Get<Label>(window, "statusLabel").Text);
-			Assert.Null(Wizard.Get<System.Threading.Thread>(window, "c6e3a0aac72b939a8bb5b7da9e067b8c4"));
+			Assert.Null(Wizard.Get<System.Threading.Thread>(window, "conversionThread"));
 			Close(window);
 		}
 	}
