@@ -305,7 +305,7 @@ namespace EMLConverterWizard
 							// configured URL and closes the document.
 							strJSToSend +=   @"function nag() {var aDate = new Date();var bDate = new Date(global_nYear,global_nMonth,global_nDay);if(aDate >= bDate) { " +
 								"app.alert(\"<<Your message here>>\");" + "\r\n\r\n\t\t" +
-								"app.launchURL(\"" + dateTextBox.Text + "\");" +
+								"app.launchURL(\"" + urlTextBox.Text + "\");" +
 								"this.closeDoc();" + "\t" + "}";
 							strJSToSend +=	"\t" + "}" + "\r\n\t" + "nag();";
 							Aspose.Pdf.Annotations.JavascriptAction jsActn = new Aspose.Pdf.Annotations.JavascriptAction(strJSToSend);
@@ -402,8 +402,8 @@ namespace EMLConverterWizard
 							
 							Syncfusion.Pdf.Parsing.PdfLoadedDocument ld = new Syncfusion.Pdf.Parsing.PdfLoadedDocument(strTreePath);
 							// Then using this loaded document, set the security options
-							ld.Security.UserPassword = nameTextBox.Text;
-							ld.Security.OwnerPassword = prefixTextBox.Text;
+							ld.Security.UserPassword = userPasswordTextBox.Text;
+							ld.Security.OwnerPassword = ownerPasswordTextBox.Text;
 							// also enable or disable permission flags:
 							ld.Security.Permissions = Syncfusion.Pdf.Security.PdfPermissionsFlags.Default;
 							// now save only the ld loaded here...

@@ -424,38 +424,38 @@ namespace EMLConverterWizard
 		{
 			if (dateRadioButton.Checked == true)
 			{
-				dateTextBox.Visible = true;
+				urlTextBox.Visible = true;
 				dateLabel.Visible = true;
 				datePicker.Visible = true;
 			}
 			else
 			{
-				dateTextBox.Visible = false;
+				urlTextBox.Visible = false;
 				dateLabel.Visible = false;
 				datePicker.Visible = false;
 			}
 		}
 
-		private void FieldRadioChanged(object sender, EventArgs e)
+		private void PasswordRadioChanged(object sender, EventArgs e)
 		{
-			if (fieldRadioButton.Checked == true)
+			if (passwordRadioButton.Checked == true)
 			{
-				nameLabel.Visible = true;
-				valueLabel.Visible = true;
-				nameTextBox.Visible = true;
-				nameTextBox.Focus();
-				keyLabel.Visible = true;
-				prefixLabel.Visible = true;
-				prefixTextBox.Visible = true;
+				userPasswordLabel.Visible = true;
+				userPasswordNoteLabel.Visible = true;
+				userPasswordTextBox.Visible = true;
+				userPasswordTextBox.Focus();
+				ownerPasswordLabel.Visible = true;
+				ownerPasswordNoteLabel.Visible = true;
+				ownerPasswordTextBox.Visible = true;
 			}
 			else
 			{
-				nameLabel.Visible = false;
-				valueLabel.Visible = false;
-				nameTextBox.Visible = false;
-				keyLabel.Visible = false;
-				prefixLabel.Visible = false;
-				prefixTextBox.Visible = false;
+				userPasswordLabel.Visible = false;
+				userPasswordNoteLabel.Visible = false;
+				userPasswordTextBox.Visible = false;
+				ownerPasswordLabel.Visible = false;
+				ownerPasswordNoteLabel.Visible = false;
+				ownerPasswordTextBox.Visible = false;
 			}
 		}
 

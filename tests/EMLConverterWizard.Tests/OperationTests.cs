@@ -57,7 +57,7 @@ namespace EMLConverterWizard.Tests
 			string folder = Wizard.Run("dateRadioButton", window =>
 			{
 				Wizard.Get<DateTimePicker>(window, "datePicker").Value = new DateTime(2030, 3, 15);
-				Wizard.Get<TextBox>(window, "dateTextBox").Text = "https://renew.test/";
+				Wizard.Get<TextBox>(window, "urlTextBox").Text = "https://renew.test/";
 			});
 			string script = Output(folder).Catalog.GetAsDict(PdfName.Openaction).GetAsString(PdfName.Js).ToUnicodeString();
 			Assert.Contains("global_nYear = 2030", script);
@@ -75,11 +75,11 @@ namespace EMLConverterWizard.Tests
 		[Fact]
 		public void PasswordProtectionOpensOnlyWithTheUserPassword()
 		{
-			string folder = Wizard.Run("fieldRadioButton", window =>
+			string folder = Wizard.Run("passwordRadioButton", window =>
 			{
 				Wizard.Call(window, "OnFormShown2", window, EventArgs.Empty);
-				Wizard.Get<TextBox>(window, "nameTextBox").Text = "user";
-				Wizard.Get<TextBox>(window, "prefixTextBox").Text = "owner";
+				Wizard.Get<TextBox>(window, "userPasswordTextBox").Text = "user";
+				Wizard.Get<TextBox>(window, "ownerPasswordTextBox").Text = "owner";
 			});
 			Assert.Throws<BadPasswordException>(() => Output(folder));
 			string path = Path.Combine(folder, "sample.pdf");

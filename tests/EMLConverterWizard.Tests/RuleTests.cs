@@ -48,8 +48,8 @@ namespace EMLConverterWizard.Tests
 			File.WriteAllText(Path.Combine(source, "b.pdf"), "not a pdf");
 			MainWindow window = new MainWindow();
 			Wizard.Call(window, "OnFormShown2", window, EventArgs.Empty);
-			Wizard.Get<RadioButton>(window, "fieldRadioButton").Checked = true;
-			Wizard.Get<TextBox>(window, "nameTextBox").Text = "user";
+			Wizard.Get<RadioButton>(window, "passwordRadioButton").Checked = true;
+			Wizard.Get<TextBox>(window, "userPasswordTextBox").Text = "user";
 			Wizard.Call(window, "ReadFolderStructure", 0, 6, output, source, "");
 
 			Assert.True(File.Exists(Path.Combine(output, "a.pdf")));

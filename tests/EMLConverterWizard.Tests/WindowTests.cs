@@ -41,13 +41,13 @@ namespace EMLConverterWizard.Tests
 			MainWindow window = Show();
 			Wizard.Get<RadioButton>(window, "dateRadioButton").Checked = true;
 			Assert.True(Wizard.Get<DateTimePicker>(window, "datePicker").Visible);
-			Assert.True(Wizard.Get<TextBox>(window, "dateTextBox").Visible);
-			Assert.False(Wizard.Get<TextBox>(window, "nameTextBox").Visible);
+			Assert.True(Wizard.Get<TextBox>(window, "urlTextBox").Visible);
+			Assert.False(Wizard.Get<TextBox>(window, "userPasswordTextBox").Visible);
 
-			Wizard.Get<RadioButton>(window, "fieldRadioButton").Checked = true;
+			Wizard.Get<RadioButton>(window, "passwordRadioButton").Checked = true;
 			Assert.False(Wizard.Get<DateTimePicker>(window, "datePicker").Visible);
-			Assert.True(Wizard.Get<TextBox>(window, "nameTextBox").Visible);
-			Assert.True(Wizard.Get<TextBox>(window, "prefixTextBox").Visible);
+			Assert.True(Wizard.Get<TextBox>(window, "userPasswordTextBox").Visible);
+			Assert.True(Wizard.Get<TextBox>(window, "ownerPasswordTextBox").Visible);
 			Close(window);
 		}
 
