@@ -135,11 +135,11 @@ namespace EMLConverterWizard
 
 							// Image index 2 is the default for a folder. A folder that denies
 							// access keeps 2 but shows index 1 when selected.
-							TreeNode tds1 = new TreeNode(di.Name, 2, 2);
+							TreeNode folderNode = new TreeNode(di.Name, 2, 2);
 
 							try
 							{
-								tds1.Tag = dir;
+								folderNode.Tag = dir;
 								//this is used for folder path
 
 								if (di.GetDirectories() != null)
@@ -147,7 +147,7 @@ namespace EMLConverterWizard
 									// This "..." child is added whenever the folder can be listed,
 									// even when it has no subfolders, so the node shows an expand
 									// glyph until it is opened.
-									TreeNode tds = tds1.Nodes.Add(null, "...", 2, 2);
+									TreeNode tds = folderNode.Nodes.Add(null, "...", 2, 2);
 								}
 							}
 							catch (UnauthorizedAccessException)
@@ -155,8 +155,8 @@ namespace EMLConverterWizard
 
 								// A folder that refuses listing gets no "..." child, so it can
 								// never be expanded.
-								tds1.ImageIndex = 2;
-								tds1.SelectedImageIndex = 1;
+								folderNode.ImageIndex = 2;
+								folderNode.SelectedImageIndex = 1;
 
 							}
 							catch (Exception ex)
@@ -168,7 +168,7 @@ namespace EMLConverterWizard
 
 								// In finally, so a subfolder node is added even when reading its
 								// own contents failed.
-								e.Node.Nodes.Add(tds1);
+								e.Node.Nodes.Add(folderNode);
 
 
 							}
@@ -312,12 +312,12 @@ namespace EMLConverterWizard
 				cancelRequested = true;
 				return;
 			}
-			srcMboxFiles = CollectCheckedFiles(folderTree.Nodes);
-			if (srcMboxFiles.Count == 0 && Directory.Exists(strSourceDirectory))
+			sourceFiles = CollectCheckedFiles(folderTree.Nodes);
+			if (sourceFiles.Count == 0 && Directory.Exists(strSourceDirectory))
 			{
-				srcMboxFiles.Add(strSourceDirectory);
+				sourceFiles.Add(strSourceDirectory);
 			}
-			if (srcMboxFiles.Count == 0)
+			if (sourceFiles.Count == 0)
 			{
 				UpdateStatusText(-2);
 				return;
@@ -330,7 +330,7 @@ namespace EMLConverterWizard
 			outputButton.Enabled = false;
 			isRunning = true;
 			cancelRequested = false;
-			conversionThread = new System.Threading.Thread(Process_Handler);
+			conversionThread = new System.Threading.Thread(ProcessSourceFiles);
 			conversionThread.Start();
 		}
 
@@ -558,18 +558,18 @@ namespace EMLConverterWizard
 					else if (percentage == 1)
 					{
 						this.statusLabel.Visible = true;
-						string DID_NOT_FIND_ANYTHING_LOOKING_IN = string.Empty;
-						DID_NOT_FIND_ANYTHING_LOOKING_IN = DID_NOT_FIND_ANYTHING_LOOKING_IN + StringTable.GetString(6918) + " second";
+						string strSecondsText = string.Empty;
+						strSecondsText = strSecondsText + StringTable.GetString(6918) + " second";
 
-						this.statusLabel.Text = DID_NOT_FIND_ANYTHING_LOOKING_IN;
+						this.statusLabel.Text = strSecondsText;
 					}
 
 					else if (percentage > 1)
 					{
 						this.statusLabel.Visible = true;
-						string DID_NOT_FIND_ANYTHING_LOOKING_IN = string.Empty;
-						DID_NOT_FIND_ANYTHING_LOOKING_IN = DID_NOT_FIND_ANYTHING_LOOKING_IN + StringTable.GetString(6980) + percentage.ToString() + " seconds";
-						this.statusLabel.Text = DID_NOT_FIND_ANYTHING_LOOKING_IN;
+						string strSecondsText = string.Empty;
+						strSecondsText = strSecondsText + StringTable.GetString(6980) + percentage.ToString() + " seconds";
+						this.statusLabel.Text = strSecondsText;
 
 					}
 				}
@@ -644,19 +644,19 @@ namespace EMLConverterWizard
 
 			if (this.outputFolderDialog.ShowDialog() == DialogResult.OK)
 			{
-				var RepairSiteDirectory = "";
+				var outputDirectory = "";
 				DateTime dt = System.DateTime.Now;
 				string strDateTime = dt.ToString("yyyyMMddHHmmss");
 
-				RepairSiteDirectory = outputFolderDialog.SelectedPath;
+				outputDirectory = outputFolderDialog.SelectedPath;
 				// Name is "redacted-" plus a 14-digit local timestamp to the second. Two picks in
 				// the same second give the same path, and CreateDirectory then returns the
 				// existing folder without error.
-				RepairSiteDirectory = RepairSiteDirectory + "\\redacted-" + strDateTime;
+				outputDirectory = outputDirectory + "\\redacted-" + strDateTime;
 				try
 				{
-					DirectoryInfo di = System.IO.Directory.CreateDirectory(RepairSiteDirectory);
-					this.outputTextBox.Text = RepairSiteDirectory;
+					DirectoryInfo di = System.IO.Directory.CreateDirectory(outputDirectory);
+					this.outputTextBox.Text = outputDirectory;
 					// Holds only the prefix, not the full timestamped name.
 					this.outputSubfolderName = @"redacted-";
 				}
@@ -674,12 +674,12 @@ namespace EMLConverterWizard
 		/// </summary>
 		private bool CreateDefaultOutputFolder()
 		{
-			var RepairSiteDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+			var outputDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 			DateTime dt = System.DateTime.Now;
 			string strDateTime = dt.ToString("yyyyMMddHHmmss");
 
-			RepairSiteDirectory = RepairSiteDirectory + "\\redacted-" + strDateTime;
-			this.outputTextBox.Text = RepairSiteDirectory;
+			outputDirectory = outputDirectory + "\\redacted-" + strDateTime;
+			this.outputTextBox.Text = outputDirectory;
 			this.outputSubfolderName = @"redacted-";
 			return true;
 		}

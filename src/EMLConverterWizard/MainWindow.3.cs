@@ -11,12 +11,12 @@ namespace EMLConverterWizard
 		/// <summary>
 		/// Processes the given PDF file, or each PDF file of the given folder, with the selected option
 		/// </summary>
-		public void ReadFolderStructure(int num,int iSavingType, string folderPath,string strTreePath, string strCurrentFolder)
+		public void ProcessPdfFiles(int num,int iSavingType, string folderPath,string strTreePath, string strCurrentFolder)
 		{
 			try
 			{
-				string strDirecoryPath = strTreePath.ToString();
-				FileAttributes Attributes = File.GetAttributes(strDirecoryPath); 
+				string strDirectoryPath = strTreePath.ToString();
+				FileAttributes Attributes = File.GetAttributes(strDirectoryPath); 
 				bool bDirectory = false;
 				if((Attributes & FileAttributes.Directory) != FileAttributes.Directory)
 				{
@@ -27,7 +27,7 @@ namespace EMLConverterWizard
 				// otherwise the single path is processed alone.
 				if(!bDirectory)
 				{
-					strFiles = Directory.GetFiles(strDirecoryPath, @"*.pdf", SearchOption.TopDirectoryOnly);
+					strFiles = Directory.GetFiles(strDirectoryPath, @"*.pdf", SearchOption.TopDirectoryOnly);
 					// The counter restarts for a folder listing, so num counts files within that
 					// folder.
 					num =0;
@@ -316,33 +316,33 @@ namespace EMLConverterWizard
 						}
 						else if(flattenRadioButton.Checked)
 						{
-							Aspose.Pdf.Facades.PdfFileInfo pdfInfoFacadex = new Aspose.Pdf.Facades.PdfFileInfo() ;
-							pdfInfoFacadex.BindPdf(strTreePath);
-							Aspose.Pdf.Document docSourcex = null;
-							if(pdfInfoFacadex.HasOpenPassword)
+							Aspose.Pdf.Facades.PdfFileInfo pdfInfoFacade = new Aspose.Pdf.Facades.PdfFileInfo() ;
+							pdfInfoFacade.BindPdf(strTreePath);
+							Aspose.Pdf.Document docSource = null;
+							if(pdfInfoFacade.HasOpenPassword)
 							{
 								textPdfPasswordCaption txtPassCap=new textPdfPasswordCaption();
 								txtPassCap.strFileName = strPdfShortName;
 								txtPassCap.strFilePath = strTreePath;
-								DialogResult txtPassDlgx=txtPassCap.ShowDialog();
-								string strPasswordx = txtPassCap.strCurrentPassword;				
+								DialogResult txtPassDlg=txtPassCap.ShowDialog();
+								string strPassword = txtPassCap.strCurrentPassword;				
 								//decrypt here the source doc
-								docSourcex = new Aspose.Pdf.Document(strTreePath, strPasswordx);
-								docSourcex.Decrypt();
+								docSource = new Aspose.Pdf.Document(strTreePath, strPassword);
+								docSource.Decrypt();
 							}
 							else
 							{
-								docSourcex = new Aspose.Pdf.Document(strTreePath);
+								docSource = new Aspose.Pdf.Document(strTreePath);
 							}
 							// Flatten only if any fields are found...
-							if(docSourcex.Form.Fields.Length > 0)
+							if(docSource.Form.Fields.Length > 0)
 							{
-								foreach(Aspose.Pdf.Forms.Field fld in docSourcex.Form.Fields)
+								foreach(Aspose.Pdf.Forms.Field fld in docSource.Form.Fields)
 								{
 									fld.Flatten();
 								}
 							}
-							docSourcex.Save(strPdfOutputPath);
+							docSource.Save(strPdfOutputPath);
 						}
 						else
 						{
@@ -472,7 +472,7 @@ namespace EMLConverterWizard
 		/// <summary>
 		/// For creating multiple threads...
 		/// </summary>
-		private void Process_Handler()
+		private void ProcessSourceFiles()
 		{
 			try
 			{
@@ -481,7 +481,7 @@ namespace EMLConverterWizard
 				string prevfolder = string.Empty;
 				int int_local_folder_counter=0;
 				failedFiles.Clear();
-				for(int i=0;i<srcMboxFiles.Count;i++)
+				for(int i=0;i<sourceFiles.Count;i++)
 				{
 					// Any checks...
 					try
@@ -498,16 +498,16 @@ namespace EMLConverterWizard
 							// falls back to its first three characters, such as "C:\".
 							if(selectedPath  == string.Empty)
 							{
-								int intOrgPos = srcMboxFiles[i].ToString().IndexOf(Path.DirectorySeparatorChar,3);
+								int intOrgPos = sourceFiles[i].ToString().IndexOf(Path.DirectorySeparatorChar,3);
 								if(intOrgPos != -1)
 								{
-									string strNew = srcMboxFiles[i].ToString().Substring(0,intOrgPos);
+									string strNew = sourceFiles[i].ToString().Substring(0,intOrgPos);
 									strSourceDirectory = strNew;
 									SourceCounter = strSourceDirectory.Length;
 								}
 								else
 								{
-									strSourceDirectory = (srcMboxFiles[i].ToString()).Substring(0,3);
+									strSourceDirectory = (sourceFiles[i].ToString()).Substring(0,3);
 									SourceCounter = strSourceDirectory.Length;
 								}
 							}
@@ -515,11 +515,11 @@ namespace EMLConverterWizard
 						catch
 						{}
 						string strContainerName = string.Empty;
-						int intfind = srcMboxFiles[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+						int intfind = sourceFiles[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
 						if(intfind != -1)
 						{
-							strContainerName = (srcMboxFiles[i].ToString()).Substring(intfind + 1);
-							currentFileName = (srcMboxFiles[i].ToString()).Substring(0,intfind);
+							strContainerName = (sourceFiles[i].ToString()).Substring(intfind + 1);
+							currentFileName = (sourceFiles[i].ToString()).Substring(0,intfind);
 							string strTempGlobal = currentFileName;
 							// Long folder paths are cut to their last 40 characters and prefixed
 							// with "..."; a 50-character path keeps characters 10 to 49.
@@ -553,12 +553,12 @@ namespace EMLConverterWizard
 						{
 							strFolderName = outputTextBox.Text;
 						}												
-						if(strSourceDirectory != srcMboxFiles[i].ToString()) 
+						if(strSourceDirectory != sourceFiles[i].ToString()) 
 						{												
 							// This is the path relative to the source root. Each folder part of it
 							// is created under the output folder, so the output mirrors the source
 							// tree; the file name itself is left behind.
-							string strFile = srcMboxFiles[i].ToString().Substring(SourceCounter + 1);
+							string strFile = sourceFiles[i].ToString().Substring(SourceCounter + 1);
 							intfind = strSourceDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
 							if(intfind != -1)
 							{
@@ -578,10 +578,10 @@ namespace EMLConverterWizard
 						}
 						// GET THE Previous Folder count...
 						string strPrevFoldName = string.Empty;
-						int itmpPos = srcMboxFiles[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+						int itmpPos = sourceFiles[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
 						if(itmpPos != -1)
 						{
-							strPrevFoldName = srcMboxFiles[i].ToString().Substring(0,itmpPos);
+							strPrevFoldName = sourceFiles[i].ToString().Substring(0,itmpPos);
 							// The counter counts consecutive entries that share a parent folder
 							// and restarts at 1 when the folder changes. A path with no backslash
 							// uses the loop index instead.
@@ -600,8 +600,8 @@ namespace EMLConverterWizard
 							int_local_folder_counter = i;
 						}
 						// The counter is passed in as num, but for a folder entry
-						// ReadFolderStructure resets it to 0.
-						ReadFolderStructure(int_local_folder_counter,6,strFolderName,srcMboxFiles[i].ToString(),"");
+						// ProcessPdfFiles resets it to 0.
+						ProcessPdfFiles(int_local_folder_counter,6,strFolderName,sourceFiles[i].ToString(),"");
 					}
 					catch{}// To paas through some of them with files of different format...
 				}
@@ -611,7 +611,7 @@ namespace EMLConverterWizard
 				else strDisplayUser = "All Files Added to folder named ";
 
 				strDisplayUser += "\r\n" + outputTextBox.Text.Trim();
-				string global_strOutputPath = outputTextBox.Text;
+				string strOutputPath = outputTextBox.Text;
 				ResetControls();
 				System.Windows.Forms.DialogResult dlgResDnLoad =  EMLConverterWizard.MainWindow.TopMostMessageBox.Show(strDisplayUser, messageBoxTitle);
 				// The answer to the totals question is not acted on here.
@@ -621,11 +621,11 @@ namespace EMLConverterWizard
 					DialogResult dlgResTotFile= EMLConverterWizard.MainWindow.TopMostMessageBox.Show(strTempDispalyCount , messageBoxTitle);
 				}
 				// Opens the Directory...
-				if (Directory.Exists(global_strOutputPath)) 
+				if (Directory.Exists(strOutputPath)) 
 				{									
 					// The path is quoted so that Explorer receives output folders containing
 					// spaces as one argument.
-					Process.Start(@"Explorer.exe",  "\"" + global_strOutputPath + "\"");
+					Process.Start(@"Explorer.exe",  "\"" + strOutputPath + "\"");
 				}
 			}
 			catch(Exception excep)

@@ -83,9 +83,9 @@ namespace EMLConverterWizard
 		/// The first node ever added becomes a root and treeNodes is ignored, which is why callers
 		/// pass null for the machine node. The new node is returned only through lastAddedNode.
 		/// </summary>
-		public void Add1(TreeNode treeNodes, string strSource, int iImage, int yImage)
+		public void AddNode(TreeNode treeNodes, string strSource, int iImage, int yImage)
 		{
-			statusLabel2.Text = strSource + StringTable.GetString(11367);
+			busyLabel.Text = strSource + StringTable.GetString(11367);
 
 			if (folderTree.Nodes.Count == 0)
 			{
@@ -125,9 +125,9 @@ namespace EMLConverterWizard
 							strEachFile = subDirectory.ToString().Substring(pos + 1);
 						}
 						string strSource = strEachFile;
-						// Invoke waits for Add1 to finish, so lastAddedNode is the node just
+						// Invoke waits for AddNode to finish, so lastAddedNode is the node just
 						// added. Reading it later could pick up another node.
-						folderTree.Invoke(new Add(Add1), root, strSource, 23, 23);
+						folderTree.Invoke(new AddNodeHandler(AddNode), root, strSource, 23, 23);
 						TreeNode n = lastAddedNode;
 						n.Tag = subDirectory;
 					}
@@ -152,21 +152,21 @@ namespace EMLConverterWizard
 							string[] filesInsideRecurDir = Directory.GetFiles(subDirectory, StringTable.GetString(9707), SearchOption.AllDirectories);
 							if (filesInsideRecurDir.Length > 0)
 							{
-								bool emlExist = false;
+								bool pdfExists = false;
 								for (int i = 0; i < filesInsideRecurDir.Length && !stopRequested; i++)
 								{
 									string file = filesInsideRecurDir[i];
 									if (file.ToLower().EndsWith(StringTable.GetString(9720)))
 									{
-										emlExist = true;
+										pdfExists = true;
 										break;
 									}
 								}
 
-								if (emlExist)
+								if (pdfExists)
 								{
 									string strSource = strEachDirectory;
-									folderTree.Invoke(new Add(Add1), root, strSource, 2, 2);
+									folderTree.Invoke(new AddNodeHandler(AddNode), root, strSource, 2, 2);
 
 									TreeNode mytemp = lastAddedNode;
 									// Folder tags get a suffix appended, while file tags hold the
@@ -198,12 +198,12 @@ namespace EMLConverterWizard
 				// scanned contents under it.
 				if (!fileSelected)
 				{
-					folderTree.Invoke(new Add(Add1), null, System.Environment.MachineName, 0, 0);
+					folderTree.Invoke(new AddNodeHandler(AddNode), null, System.Environment.MachineName, 0, 0);
 					TreeNode root = lastAddedNode;
 
 					string sourceLocation = string.Empty;
 					sourceLocation = strSourceDirectory;
-					folderTree.Invoke(new Add(Add1), root, sourceLocation, 2, 2);
+					folderTree.Invoke(new AddNodeHandler(AddNode), root, sourceLocation, 2, 2);
 					root = lastAddedNode;
 					root.Tag = strSourceDirectory;
 					ScanDirectory(pathTextBox.Text, root);
@@ -225,10 +225,10 @@ namespace EMLConverterWizard
 							sourceFolder = selectedFiles[0].ToString().Substring(0, pos + 1);
 							strSourceDirectory = selectedFiles[0].ToString().Substring(0, pos);
 
-							folderTree.Invoke(new Add(Add1), null, System.Environment.MachineName, 0, 0);
+							folderTree.Invoke(new AddNodeHandler(AddNode), null, System.Environment.MachineName, 0, 0);
 							TreeNode root = lastAddedNode;
 
-							folderTree.Invoke(new Add(Add1), root, strSourceDirectory, 2, 2);
+							folderTree.Invoke(new AddNodeHandler(AddNode), root, strSourceDirectory, 2, 2);
 							root = lastAddedNode;
 							root.Tag = strSourceDirectory;
 
@@ -260,7 +260,7 @@ namespace EMLConverterWizard
 								}
 								string sourceLocation = strFile;
 
-								folderTree.Invoke(new Add(Add1), root, sourceLocation, 23, 23);
+								folderTree.Invoke(new AddNodeHandler(AddNode), root, sourceLocation, 23, 23);
 								TreeNode mytemp = lastAddedNode;
 								mytemp.Tag = fileName;
 							}
@@ -320,7 +320,7 @@ namespace EMLConverterWizard
 		/// Clears the tree and fills it from the source on the fill worker. Returns false, and
 		/// scans nothing, when there is no source yet or a fill is still running.
 		/// </summary>
-		private bool TreeView()
+		private bool StartTreeFill()
 		{
 			if (pathTextBox.Text.Length == 0 || fillTreeWorker.IsBusy)
 			{
@@ -335,11 +335,11 @@ namespace EMLConverterWizard
 
 		private void ReloadTree()
 		{
-			TreeView();
+			StartTreeFill();
 		}
 
 		public delegate void _FillTree();
-		public delegate void Add(TreeNode treeNodes, string strSource, int iImage, int yImage);
+		public delegate void AddNodeHandler(TreeNode treeNodes, string strSource, int iImage, int yImage);
 		private delegate void RefreshTreeViewHandler();
 		private delegate void UserKilledHandler();
 		private delegate void StartConvertProcessHandler(int iScreenNo);

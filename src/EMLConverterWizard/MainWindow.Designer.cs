@@ -21,7 +21,7 @@ namespace EMLConverterWizard
 		private System.Windows.Forms.OpenFileDialog sourceFileDialog;
 		private System.Windows.Forms.TreeView folderTree;
 		private System.Windows.Forms.GroupBox busyGroupBox;
-		private System.Windows.Forms.Label statusLabel2;
+		private System.Windows.Forms.Label busyLabel;
 		private System.Windows.Forms.Button stopButton;
 		private System.ComponentModel.BackgroundWorker fillTreeWorker;
 		private System.Windows.Forms.Label outputLabel;
@@ -56,7 +56,7 @@ namespace EMLConverterWizard
 
 		private string strSourceDirectory;
 		private bool fileSelected;
-		private List<string> srcMboxFiles = new List<string>();
+		private List<string> sourceFiles = new List<string>();
 		private List<string> failedFiles = new List<string>();
 		private TreeNode lastAddedNode;
 		private TreeNode machineNode;
@@ -95,7 +95,7 @@ namespace EMLConverterWizard
 			this.sourceFileDialog = new System.Windows.Forms.OpenFileDialog();
 			this.folderTree = new System.Windows.Forms.TreeView();
 			this.busyGroupBox = new System.Windows.Forms.GroupBox();
-			this.statusLabel2 = new System.Windows.Forms.Label();
+			this.busyLabel = new System.Windows.Forms.Label();
 			this.stopButton = new System.Windows.Forms.Button();
 			this.fillTreeWorker = new System.ComponentModel.BackgroundWorker();
 			this.outputLabel = new System.Windows.Forms.Label();
@@ -197,15 +197,15 @@ namespace EMLConverterWizard
 			//
 			// busyGroupBox
 			//
-			this.busyGroupBox.Controls.Add(this.statusLabel2);
+			this.busyGroupBox.Controls.Add(this.busyLabel);
 			this.busyGroupBox.Controls.Add(this.stopButton);
 			this.busyGroupBox.Location = new System.Drawing.Point(42, 220);
 			this.busyGroupBox.Name = "busyGroupBox";
 			this.busyGroupBox.Size = new System.Drawing.Size(300, 80);
 			this.busyGroupBox.Visible = false;
-			this.statusLabel2.Location = new System.Drawing.Point(10, 20);
-			this.statusLabel2.Name = "statusLabel2";
-			this.statusLabel2.Size = new System.Drawing.Size(280, 20);
+			this.busyLabel.Location = new System.Drawing.Point(10, 20);
+			this.busyLabel.Name = "busyLabel";
+			this.busyLabel.Size = new System.Drawing.Size(280, 20);
 			this.stopButton.Location = new System.Drawing.Point(110, 46);
 			this.stopButton.Name = "stopButton";
 			this.stopButton.Size = new System.Drawing.Size(80, 23);

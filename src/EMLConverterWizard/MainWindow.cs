@@ -134,7 +134,7 @@ namespace EMLConverterWizard
                 tempFolder = tempFolder + "\\";
             }
             catch { }
-            Boolean b = TreeView();
+            Boolean b = StartTreeFill();
             RegisterLicenses();
 
         }

@@ -77,8 +77,8 @@ namespace Resources
 			if (embeddedAssembly != null)
 			{
 				string[] resourceNames = embeddedAssembly.GetManifestResourceNames();
-				foreach (String naem in resourceNames)
-					if (naem == args.Name)
+				foreach (String name in resourceNames)
+					if (name == args.Name)
 						return embeddedAssembly;
 
 				return null;

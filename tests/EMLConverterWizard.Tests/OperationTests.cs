@@ -6,7 +6,7 @@ using Xunit;
 
 namespace EMLConverterWizard.Tests
 {
-	/// <summary>Each operation, run by ReadFolderStructure on one sample file under the trial.</summary>
+	/// <summary>Each operation, run by ProcessPdfFiles on one sample file under the trial.</summary>
 	public class OperationTests
 	{
 		static PdfReader Output(string folder)

@@ -18,7 +18,7 @@ namespace EMLConverterWizard.Tests
 			string output = Wizard.NewFolder();
 			foreach (string name in new[] { "a.pdf", "b.pdf", "c.pdf" })
 				Wizard.MakeSample(source, name);
-			Wizard.Call(new MainWindow(), "ReadFolderStructure", 0, 6, output, source, "");
+			Wizard.Call(new MainWindow(), "ProcessPdfFiles", 0, 6, output, source, "");
 
 			string[] written = Directory.GetFiles(output);
 			Assert.Equal(2, written.Length);
@@ -35,7 +35,7 @@ namespace EMLConverterWizard.Tests
 			string output = Wizard.NewFolder();
 			string path = Wizard.MakeSample(Wizard.NewFolder(), "a.pdf");
 			File.SetAttributes(path, FileAttributes.ReadOnly);
-			Wizard.Call(new MainWindow(), "ReadFolderStructure", 0, 6, output, path, "");
+			Wizard.Call(new MainWindow(), "ProcessPdfFiles", 0, 6, output, path, "");
 			Assert.True(File.Exists(Path.Combine(output, "a.pdf")));
 		}
 
@@ -50,7 +50,7 @@ namespace EMLConverterWizard.Tests
 			Wizard.Call(window, "OnFormShown2", window, EventArgs.Empty);
 			Wizard.Get<RadioButton>(window, "passwordRadioButton").Checked = true;
 			Wizard.Get<TextBox>(window, "userPasswordTextBox").Text = "user";
-			Wizard.Call(window, "ReadFolderStructure", 0, 6, output, source, "");
+			Wizard.Call(window, "ProcessPdfFiles", 0, 6, output, source, "");
 
 			Assert.True(File.Exists(Path.Combine(output, "a.pdf")));
 			List<string> failed = Wizard.Get<List<string>>(window, "failedFiles");
@@ -65,7 +65,7 @@ namespace EMLConverterWizard.Tests
 			string output = Wizard.NewFolder();
 			MainWindow window = new MainWindow();
 			Wizard.Set(window, "cancelRequested", true);
-			Wizard.Call(window, "ReadFolderStructure", 0, 6, output, Wizard.MakeSample(source, "a.pdf"), "");
+			Wizard.Call(window, "ProcessPdfFiles", 0, 6, output, Wizard.MakeSample(source, "a.pdf"), "");
 			Assert.Empty(Directory.GetFiles(output));
 		}
 
@@ -78,7 +78,7 @@ namespace EMLConverterWizard.Tests
 			using (FileStream stream = new FileStream(path, FileMode.Create))
 				PdfEncryptor.Encrypt(new PdfReader(Wizard.MakeSample(source, "plain.pdf")), stream, true, "secret", "owner", 0);
 			MainWindow window = new MainWindow();
-			Thread run = new Thread(() => Wizard.Call(window, "ReadFolderStructure", 0, 6, output, path, ""));
+			Thread run = new Thread(() => Wizard.Call(window, "ProcessPdfFiles", 0, 6, output, path, ""));
 			run.Start();
 
 			textPdfPasswordCaption prompt = null;

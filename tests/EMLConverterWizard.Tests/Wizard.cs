@@ -65,7 +65,7 @@ namespace EMLConverterWizard.Tests
 			return path;
 		}
 
-		/// <summary>Runs one file through ReadFolderStructure with the given option checked.</summary>
+		/// <summary>Runs one file through ProcessPdfFiles with the given option checked.</summary>
 		public static string Run(string option, Action<MainWindow> prepare = null)
 		{
 			string source = NewFolder();
@@ -74,7 +74,7 @@ namespace EMLConverterWizard.Tests
 			Get<RadioButton>(window, option).Checked = true;
 			if (prepare != null)
 				prepare(window);
-			Call(window, "ReadFolderStructure", 0, 6, output, MakeSample(source, "sample.pdf"), "");
+			Call(window, "ProcessPdfFiles", 0, 6, output, MakeSample(source, "sample.pdf"), "");
 			return output;
 		}
 	}
