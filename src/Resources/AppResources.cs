@@ -54,7 +54,7 @@ namespace Resources
 
 			Stream stream = thisAssembly.GetManifestResourceStream(embeddedResourceName);
 
-			Byte[] assemblyRawBytes = c25bba7c9e396573f017b6dfc4321b5f5.c902c406ff321074f8d1b04fdf83a6408(SanityLength, stream);
+			Byte[] assemblyRawBytes = ResourceDecoder.Decode(SanityLength, stream);
 
 			return Assembly.Load(assemblyRawBytes);
 		}

@@ -25,7 +25,7 @@ namespace Resources
 
 				Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(decodedRes);
 
-				stringData = c25bba7c9e396573f017b6dfc4321b5f5.c902c406ff321074f8d1b04fdf83a6408(SanityLength, stream);
+				stringData = ResourceDecoder.Decode(SanityLength, stream);
 			}
 		}
 
