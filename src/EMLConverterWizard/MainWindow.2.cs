@@ -43,7 +43,7 @@ namespace EMLConverterWizard
 				}
 
 			}
-			catch (System.Exception ex)
+			catch (System.Exception)
 			{
 				// Any dialog failure hides the busy box and leaves the previous source unchanged.
 				busyGroupBox.Visible = false;
@@ -147,7 +147,7 @@ namespace EMLConverterWizard
 									// This "..." child is added whenever the folder can be listed,
 									// even when it has no subfolders, so the node shows an expand
 									// glyph until it is opened.
-									TreeNode tds = folderNode.Nodes.Add(null, "...", 2, 2);
+									folderNode.Nodes.Add(null, "...", 2, 2);
 								}
 							}
 							catch (UnauthorizedAccessException)
@@ -159,7 +159,7 @@ namespace EMLConverterWizard
 								folderNode.SelectedImageIndex = 1;
 
 							}
-							catch (Exception ex)
+							catch (Exception)
 							{
 
 							}
@@ -177,7 +177,7 @@ namespace EMLConverterWizard
 				}
 
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 
 			}
@@ -425,7 +425,7 @@ namespace EMLConverterWizard
 					// blocks until it finishes there.
 					MainWindow.ProgressUpdate d = new MainWindow.ProgressUpdate(UpdateProgress);
 					object[] paramList = { percentage };
-					object result = this.Invoke(d, paramList);
+					this.Invoke(d, paramList);
 
 				}
 			}
@@ -437,7 +437,7 @@ namespace EMLConverterWizard
 				{
 					MainWindow.ProgressUpdate d = new MainWindow.ProgressUpdate(UpdateProgress);
 					object[] paramList = { percentage };
-					object result = this.Invoke(d, paramList);
+					this.Invoke(d, paramList);
 				}
 				else
 				{
@@ -456,13 +456,7 @@ namespace EMLConverterWizard
 					{
 						statusLabel.Visible = true;
 
-						string strWorkDone = string.Empty;
-
-
-						strWorkDone = strWorkDone + currentFileName + " - " + percentage.ToString() + " pdf(s)  ";
-						
-
-						statusLabel.Text = strWorkDone;
+						statusLabel.Text = currentFileName + " - " + percentage.ToString() + " pdf(s)  ";
 
 					}
 
@@ -470,13 +464,7 @@ namespace EMLConverterWizard
 					{
 						statusLabel.Visible = true;
 
-						string strWorkDone = string.Empty;      
-
-
-						strWorkDone = strWorkDone + currentFileName + " - " + percentage.ToString() + StringTable.GetString(6725);
-						
-
-						statusLabel.Text = strWorkDone;
+						statusLabel.Text = currentFileName + " - " + percentage.ToString() + StringTable.GetString(6725);
 
 
 					}
@@ -523,7 +511,7 @@ namespace EMLConverterWizard
 
 					MainWindow.StatusUpdate d = new MainWindow.StatusUpdate(UpdateStatusText);
 					object[] paramList = { percentage };
-					object result = this.Invoke(d, paramList);
+					this.Invoke(d, paramList);
 
 				}
 			}
@@ -558,18 +546,13 @@ namespace EMLConverterWizard
 					else if (percentage == 1)
 					{
 						this.statusLabel.Visible = true;
-						string strSecondsText = string.Empty;
-						strSecondsText = strSecondsText + StringTable.GetString(6918) + " second";
-
-						this.statusLabel.Text = strSecondsText;
+						this.statusLabel.Text = StringTable.GetString(6918) + " second";
 					}
 
 					else if (percentage > 1)
 					{
 						this.statusLabel.Visible = true;
-						string strSecondsText = string.Empty;
-						strSecondsText = strSecondsText + StringTable.GetString(6980) + percentage.ToString() + " seconds";
-						this.statusLabel.Text = strSecondsText;
+						this.statusLabel.Text = StringTable.GetString(6980) + percentage.ToString() + " seconds";
 
 					}
 				}
@@ -577,7 +560,7 @@ namespace EMLConverterWizard
 				{
 					MainWindow.StatusUpdate d = new MainWindow.StatusUpdate(UpdateStatusText);
 					object[] paramList = { percentage };
-					object result = this.Invoke(d, paramList);
+					this.Invoke(d, paramList);
 				}
 			}
 			catch { }
@@ -633,7 +616,7 @@ namespace EMLConverterWizard
 				else
 				{
 					MainWindow.ResetControlsHandler d = new MainWindow.ResetControlsHandler(ResetControls);
-					object result = this.Invoke(d, new object[0]);
+					this.Invoke(d, new object[0]);
 				}
 			}
 			catch { }
@@ -655,7 +638,7 @@ namespace EMLConverterWizard
 				outputDirectory = outputDirectory + "\\redacted-" + strDateTime;
 				try
 				{
-					DirectoryInfo di = System.IO.Directory.CreateDirectory(outputDirectory);
+					System.IO.Directory.CreateDirectory(outputDirectory);
 					this.outputTextBox.Text = outputDirectory;
 					// Holds only the prefix, not the full timestamped name.
 					this.outputSubfolderName = @"redacted-";

@@ -15,7 +15,7 @@ namespace EMLConverterWizard
 		{
 			try
 			{
-				string strDirectoryPath = strTreePath.ToString();
+				string strDirectoryPath = strTreePath;
 				FileAttributes Attributes = File.GetAttributes(strDirectoryPath); 
 				bool bDirectory = false;
 				if((Attributes & FileAttributes.Directory) != FileAttributes.Directory)
@@ -86,7 +86,7 @@ namespace EMLConverterWizard
 								textPdfPasswordCaption txtPassCap=new textPdfPasswordCaption();
 								txtPassCap.strFileName = strPdfShortName;
 								txtPassCap.strFilePath = strTreePath;
-								DialogResult txtPassDlg=txtPassCap.ShowDialog();
+								txtPassCap.ShowDialog();
 								string strPassword = txtPassCap.strCurrentPassword;
 
 								//decrypt here the source doc
@@ -159,7 +159,7 @@ namespace EMLConverterWizard
 							// Remove Javascript - create new PdfJavaScriptStripper object
 							Aspose.Pdf.Facades.PdfJavaScriptStripper stripper = new Aspose.Pdf.Facades.PdfJavaScriptStripper();
 							// Remove Javascript from the input PDF and save in the output PDF file
-							bool result = stripper.Strip(strTreePath, strPdfOutputPath);
+							stripper.Strip(strTreePath, strPdfOutputPath);
 							// The facade still describes the original file, so this is true
 							// exactly when the temporary decrypted copy was made, and only that
 							// copy is deleted.
@@ -179,7 +179,7 @@ namespace EMLConverterWizard
 								textPdfPasswordCaption txtPassCap=new textPdfPasswordCaption();
 								txtPassCap.strFileName = strPdfShortName;
 								txtPassCap.strFilePath = strTreePath;
-								DialogResult txtPassDlg=txtPassCap.ShowDialog();
+								txtPassCap.ShowDialog();
 								string strPassword = txtPassCap.strCurrentPassword;
 
 								//decrypt here the source doc
@@ -214,7 +214,7 @@ namespace EMLConverterWizard
 								textPdfPasswordCaption txtPassCap=new textPdfPasswordCaption();
 								txtPassCap.strFileName = strPdfShortName;
 								txtPassCap.strFilePath = strTreePath;
-								DialogResult txtPassDlg=txtPassCap.ShowDialog();
+								txtPassCap.ShowDialog();
 								string strPassword = txtPassCap.strCurrentPassword;
 				
 								//decrypt here the source doc
@@ -259,7 +259,7 @@ namespace EMLConverterWizard
 								textPdfPasswordCaption txtPassCap=new textPdfPasswordCaption();
 								txtPassCap.strFileName = strPdfShortName;
 								txtPassCap.strFilePath = strTreePath;
-								DialogResult txtPassDlg=txtPassCap.ShowDialog();
+								txtPassCap.ShowDialog();
 								string strPassword = txtPassCap.strCurrentPassword;				
 								//decrypt here the source doc
 								docSource = new Aspose.Pdf.Document(strTreePath, strPassword);
@@ -283,7 +283,7 @@ namespace EMLConverterWizard
 								textPdfPasswordCaption txtPassCap=new textPdfPasswordCaption();
 								txtPassCap.strFileName = strPdfShortName;
 								txtPassCap.strFilePath = strTreePath;
-								DialogResult txtPassDlg=txtPassCap.ShowDialog();
+								txtPassCap.ShowDialog();
 								string strPassword = txtPassCap.strCurrentPassword;	
 								//decrypt here the source doc
 								docSource = new Aspose.Pdf.Document(strTreePath, strPassword);
@@ -324,7 +324,7 @@ namespace EMLConverterWizard
 								textPdfPasswordCaption txtPassCap=new textPdfPasswordCaption();
 								txtPassCap.strFileName = strPdfShortName;
 								txtPassCap.strFilePath = strTreePath;
-								DialogResult txtPassDlg=txtPassCap.ShowDialog();
+								txtPassCap.ShowDialog();
 								string strPassword = txtPassCap.strCurrentPassword;				
 								//decrypt here the source doc
 								docSource = new Aspose.Pdf.Document(strTreePath, strPassword);
@@ -498,16 +498,16 @@ namespace EMLConverterWizard
 							// falls back to its first three characters, such as "C:\".
 							if(selectedPath  == string.Empty)
 							{
-								int intOrgPos = sourceFiles[i].ToString().IndexOf(Path.DirectorySeparatorChar,3);
+								int intOrgPos = sourceFiles[i].IndexOf(Path.DirectorySeparatorChar,3);
 								if(intOrgPos != -1)
 								{
-									string strNew = sourceFiles[i].ToString().Substring(0,intOrgPos);
+									string strNew = sourceFiles[i].Substring(0,intOrgPos);
 									strSourceDirectory = strNew;
 									SourceCounter = strSourceDirectory.Length;
 								}
 								else
 								{
-									strSourceDirectory = (sourceFiles[i].ToString()).Substring(0,3);
+									strSourceDirectory = sourceFiles[i].Substring(0,3);
 									SourceCounter = strSourceDirectory.Length;
 								}
 							}
@@ -515,11 +515,11 @@ namespace EMLConverterWizard
 						catch
 						{}
 						string strContainerName = string.Empty;
-						int intfind = sourceFiles[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+						int intfind = sourceFiles[i].LastIndexOf(Path.DirectorySeparatorChar);
 						if(intfind != -1)
 						{
-							strContainerName = (sourceFiles[i].ToString()).Substring(intfind + 1);
-							currentFileName = (sourceFiles[i].ToString()).Substring(0,intfind);
+							strContainerName = sourceFiles[i].Substring(intfind + 1);
+							currentFileName = sourceFiles[i].Substring(0,intfind);
 							string strTempGlobal = currentFileName;
 							// Long folder paths are cut to their last 40 characters and prefixed
 							// with "..."; a 50-character path keeps characters 10 to 49.
@@ -529,16 +529,16 @@ namespace EMLConverterWizard
 								strTempGlobal = "..." + strTempGlobal;
 							}
 							currentFileName = strTempGlobal;
-							intfind = strContainerName.ToString().LastIndexOf('.');
-							if(intfind != -1) strContainerName = strContainerName.ToString().Substring(0,intfind);
+							intfind = strContainerName.LastIndexOf('.');
+							if(intfind != -1) strContainerName = strContainerName.Substring(0,intfind);
 						}
 						// Now Create the directory to receive the files at this location...
 						string strFolderName = string.Empty;
 						string strTailFolderName = string.Empty;
-						intfind = strSourceDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+						intfind = strSourceDirectory.LastIndexOf(Path.DirectorySeparatorChar);
 						if(intfind != -1)
 						{
-							strTailFolderName = strSourceDirectory.ToString().Substring(intfind + 1);
+							strTailFolderName = strSourceDirectory.Substring(intfind + 1);
 							strFolderName = strTailFolderName;
 							try
 							{
@@ -553,13 +553,13 @@ namespace EMLConverterWizard
 						{
 							strFolderName = outputTextBox.Text;
 						}												
-						if(strSourceDirectory != sourceFiles[i].ToString()) 
+						if(strSourceDirectory != sourceFiles[i]) 
 						{												
 							// This is the path relative to the source root. Each folder part of it
 							// is created under the output folder, so the output mirrors the source
 							// tree; the file name itself is left behind.
-							string strFile = sourceFiles[i].ToString().Substring(SourceCounter + 1);
-							intfind = strSourceDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+							string strFile = sourceFiles[i].Substring(SourceCounter + 1);
+							intfind = strSourceDirectory.LastIndexOf(Path.DirectorySeparatorChar);
 							if(intfind != -1)
 							{
 							
@@ -569,7 +569,7 @@ namespace EMLConverterWizard
 									if(!Directory.Exists(strFolderName + @"\" + strReqFolder))
 									{
 										strFolderName = strFolderName + @"\" + strReqFolder;
-										DirectoryInfo diNew = Directory.CreateDirectory(strFolderName);
+										Directory.CreateDirectory(strFolderName);
 									}
 									else strFolderName = strFolderName + @"\" + strReqFolder;
 									strFile = strFile.Remove(0,intfind + 1);
@@ -578,10 +578,10 @@ namespace EMLConverterWizard
 						}
 						// GET THE Previous Folder count...
 						string strPrevFoldName = string.Empty;
-						int itmpPos = sourceFiles[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+						int itmpPos = sourceFiles[i].LastIndexOf(Path.DirectorySeparatorChar);
 						if(itmpPos != -1)
 						{
-							strPrevFoldName = sourceFiles[i].ToString().Substring(0,itmpPos);
+							strPrevFoldName = sourceFiles[i].Substring(0,itmpPos);
 							// The counter counts consecutive entries that share a parent folder
 							// and restarts at 1 when the folder changes. A path with no backslash
 							// uses the loop index instead.
@@ -601,7 +601,7 @@ namespace EMLConverterWizard
 						}
 						// The counter is passed in as num, but for a folder entry
 						// ProcessPdfFiles resets it to 0.
-						ProcessPdfFiles(int_local_folder_counter,6,strFolderName,sourceFiles[i].ToString(),"");
+						ProcessPdfFiles(int_local_folder_counter,6,strFolderName,sourceFiles[i],"");
 					}
 					catch{}// To paas through some of them with files of different format...
 				}
@@ -613,7 +613,7 @@ namespace EMLConverterWizard
 				strDisplayUser += "\r\n" + outputTextBox.Text.Trim();
 				string strOutputPath = outputTextBox.Text;
 				ResetControls();
-				System.Windows.Forms.DialogResult dlgResDnLoad =  EMLConverterWizard.MainWindow.TopMostMessageBox.Show(strDisplayUser, messageBoxTitle);
+				EMLConverterWizard.MainWindow.TopMostMessageBox.Show(strDisplayUser, messageBoxTitle);
 				// The answer to the totals question is not acted on here.
 				if(c16b7f9570b72a25afe30c3ca285c980a)
 				{
@@ -630,7 +630,7 @@ namespace EMLConverterWizard
 			}
 			catch(Exception excep)
 			{
-				System.Windows.Forms.DialogResult dlgResDnLoadx =  System.Windows.Forms.MessageBox.Show(excep.Message);
+				System.Windows.Forms.MessageBox.Show(excep.Message);
 			}			
 		}
 		/// <summary>
@@ -668,7 +668,7 @@ namespace EMLConverterWizard
 							if(conversionThread != null) conversionThread.Suspend();
 							string strLeftToDo1 = "Please cancel the program first , if you want to exit the application.";
 							MessageBoxButtons		buttonsx=System.Windows.Forms.MessageBoxButtons.OK;
-							DialogResult eresult = System.Windows.Forms.MessageBox.Show(strLeftToDo1, messageBoxTitle, buttonsx,
+							System.Windows.Forms.MessageBox.Show(strLeftToDo1, messageBoxTitle, buttonsx,
 								System.Windows.Forms.MessageBoxIcon.Warning);
 							if(conversionThread != null) conversionThread.Resume();
 							e.Cancel = true;

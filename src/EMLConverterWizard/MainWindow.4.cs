@@ -25,7 +25,7 @@ namespace EMLConverterWizard
 					Process process = System.Diagnostics.Process.Start(StringTable.GetString(11104), launchArguments);
 					process.WaitForExit();
 					ReloadTree();
-					bool bResult = CreateDefaultOutputFolder();
+					CreateDefaultOutputFolder();
 				}
 			}
 			catch
@@ -40,11 +40,11 @@ namespace EMLConverterWizard
 
 		private void OpenSampleClick(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(StringTable.GetString(11129)));
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(StringTable.GetString(11129)));
 		}
 		private void OpenWebsiteClick(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(StringTable.GetString(11248)));
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(StringTable.GetString(11248)));
 		}
 
 		private void BrowseSourceClick(object sender, EventArgs e)
@@ -60,11 +60,10 @@ namespace EMLConverterWizard
 					fileSelected = true;
 					string[] files = sourceFileDialog.FileNames;
 					string firstFile = null;
-					int n = files.Length;
 
 					if (files.Length > 0)
 					{
-						int pos = files[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+						int pos = files[0].LastIndexOf(Path.DirectorySeparatorChar);
 						if (pos != -1)
 						{
 							firstFile = files[0].Substring(0, pos);
@@ -119,15 +118,14 @@ namespace EMLConverterWizard
 					if (subDirectory.ToLower().EndsWith(StringTable.GetString(9720)))
 					{
 						string strEachFile = string.Empty;
-						int pos = subDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+						int pos = subDirectory.LastIndexOf(Path.DirectorySeparatorChar);
 						if (pos != -1)
 						{
-							strEachFile = subDirectory.ToString().Substring(pos + 1);
+							strEachFile = subDirectory.Substring(pos + 1);
 						}
-						string strSource = strEachFile;
 						// Invoke waits for AddNode to finish, so lastAddedNode is the node just
 						// added. Reading it later could pick up another node.
-						folderTree.Invoke(new AddNodeHandler(AddNode), root, strSource, 23, 23);
+						folderTree.Invoke(new AddNodeHandler(AddNode), root, strEachFile, 23, 23);
 						TreeNode n = lastAddedNode;
 						n.Tag = subDirectory;
 					}
@@ -141,10 +139,10 @@ namespace EMLConverterWizard
 					subDirectory = recursDir[loop];
 					{
 						string strEachDirectory = string.Empty;
-						int pos = subDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+						int pos = subDirectory.LastIndexOf(Path.DirectorySeparatorChar);
 						if (pos != -1)
 						{
-							strEachDirectory = subDirectory.ToString().Substring(pos + 1);
+							strEachDirectory = subDirectory.Substring(pos + 1);
 						}
 
 						try
@@ -165,8 +163,7 @@ namespace EMLConverterWizard
 
 								if (pdfExists)
 								{
-									string strSource = strEachDirectory;
-									folderTree.Invoke(new AddNodeHandler(AddNode), root, strSource, 2, 2);
+									folderTree.Invoke(new AddNodeHandler(AddNode), root, strEachDirectory, 2, 2);
 
 									TreeNode mytemp = lastAddedNode;
 									// Folder tags get a suffix appended, while file tags hold the
@@ -201,9 +198,7 @@ namespace EMLConverterWizard
 					folderTree.Invoke(new AddNodeHandler(AddNode), null, System.Environment.MachineName, 0, 0);
 					TreeNode root = lastAddedNode;
 
-					string sourceLocation = string.Empty;
-					sourceLocation = strSourceDirectory;
-					folderTree.Invoke(new AddNodeHandler(AddNode), root, sourceLocation, 2, 2);
+					folderTree.Invoke(new AddNodeHandler(AddNode), root, strSourceDirectory, 2, 2);
 					root = lastAddedNode;
 					root.Tag = strSourceDirectory;
 					ScanDirectory(pathTextBox.Text, root);
@@ -217,13 +212,13 @@ namespace EMLConverterWizard
 					if (selectedFiles.Length > 0)
 					{
 						string sourceFolder = string.Empty;
-						int pos = selectedFiles[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+						int pos = selectedFiles[0].LastIndexOf(Path.DirectorySeparatorChar);
 						if (pos != -1)
 						{
 							// sourceFolder keeps the trailing backslash. strSourceDirectory drops
 							// it.
-							sourceFolder = selectedFiles[0].ToString().Substring(0, pos + 1);
-							strSourceDirectory = selectedFiles[0].ToString().Substring(0, pos);
+							sourceFolder = selectedFiles[0].Substring(0, pos + 1);
+							strSourceDirectory = selectedFiles[0].Substring(0, pos);
 
 							folderTree.Invoke(new AddNodeHandler(AddNode), null, System.Environment.MachineName, 0, 0);
 							TreeNode root = lastAddedNode;
@@ -243,10 +238,10 @@ namespace EMLConverterWizard
 							{
 								fileName = selectedFiles[i];
 								string strFile = string.Empty;
-								int pos1 = fileName.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+								int pos1 = fileName.LastIndexOf(Path.DirectorySeparatorChar);
 								if (pos1 != -1)
 								{
-									strFile = fileName.ToString().Substring(pos1 + 1);
+									strFile = fileName.Substring(pos1 + 1);
 								}
 
 								// A matching five-character ending is removed from the displayed
@@ -258,9 +253,7 @@ namespace EMLConverterWizard
 									if (right == StringTable.GetString(11419))
 										strFile = strFile.Substring(0, strFile.Length - 5);
 								}
-								string sourceLocation = strFile;
-
-								folderTree.Invoke(new AddNodeHandler(AddNode), root, sourceLocation, 23, 23);
+								folderTree.Invoke(new AddNodeHandler(AddNode), root, strFile, 23, 23);
 								TreeNode mytemp = lastAddedNode;
 								mytemp.Tag = fileName;
 							}
@@ -372,7 +365,7 @@ namespace EMLConverterWizard
 				topmostForm.Location = new Point(rect.Bottom + 10, rect.Right + 10);
 				// Show the form
 				topmostForm.Show();
-				bool bFocus = topmostForm.Focus();
+				topmostForm.Focus();
 				// Make it a topmost window so it will apear above
 				// ContextMenu
 				topmostForm.BringToFront();

@@ -26,10 +26,10 @@ namespace EMLConverterWizard
             // A placeholder child makes the folder node show an expand sign before its contents
             // are loaded.
             subNode.Nodes.Add("Searching and collecting data...");
-            int ind = machineNode.Nodes.Add(subNode);
+            machineNode.Nodes.Add(subNode);
             // Invoke runs AddRootNode on the thread that owns the form and waits for it, so the
             // tree is built off the UI thread but attached on it.
-            object oform = this.Invoke(new System.Windows.Forms.MethodInvoker(AddRootNode));
+            this.Invoke(new System.Windows.Forms.MethodInvoker(AddRootNode));
         }
         /// <summary>
         /// Walks the tree depth first and returns the paths of ticked nodes that are not
@@ -83,7 +83,7 @@ namespace EMLConverterWizard
             string[] folders = (string[])e.Data.GetData(DataFormats.FileDrop, false);
             if (folders.Length != 1)
             {
-                DialogResult r = MessageBox.Show(this, (Resources.Messages.error_only_one_folder));
+                MessageBox.Show(this, Resources.Messages.error_only_one_folder);
             }
             else
             {
@@ -119,14 +119,14 @@ namespace EMLConverterWizard
                 {
                     if (!Directory.Exists(tempFolder))
                     {
-                        DirectoryInfo di = Directory.CreateDirectory(tempFolder);
+                        Directory.CreateDirectory(tempFolder);
                     }
                     else
                     {
                         // An existing folder with the same stamp is wiped and recreated so work
                         // always starts empty.
                         Directory.Delete(tempFolder, true);
-                        DirectoryInfo di = Directory.CreateDirectory(tempFolder);
+                        Directory.CreateDirectory(tempFolder);
                     }
                 }
                 catch { }
@@ -134,7 +134,7 @@ namespace EMLConverterWizard
                 tempFolder = tempFolder + "\\";
             }
             catch { }
-            Boolean b = StartTreeFill();
+            StartTreeFill();
             RegisterLicenses();
 
         }

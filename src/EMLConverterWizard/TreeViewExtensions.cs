@@ -22,7 +22,7 @@ namespace EMLConverterWizard
 			tvi.Mask = TVIF_STATE;
 			tvi.StateMask = TVIS_STATEIMAGEMASK;
 			tvi.State = 0;
-			IntPtr result = SendMessage(node.TreeView.Handle, TVM_SETITEM, IntPtr.Zero, ref tvi);
+			SendMessage(node.TreeView.Handle, TVM_SETITEM, IntPtr.Zero, ref tvi);
 		}
 
 		[DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
