@@ -192,7 +192,7 @@ namespace EMLConverterWizard
 			this.folderTree.Name = "folderTree";
 			this.folderTree.Size = new System.Drawing.Size(360, 400);
 			this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderNodeChecked);
-			this.folderTree.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderNodeExpanding);
+			this.folderTree.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderNodeExpanded);
 			this.folderTree.DrawNode += new System.Windows.Forms.DrawTreeNodeEventHandler(this.OnDrawFolderNode);
 			//
 			// busyGroupBox
@@ -401,7 +401,7 @@ namespace EMLConverterWizard
 			this.Text = messageBoxTitle;
 			this.DragEnter += new System.Windows.Forms.DragEventHandler(this.OnDragEnter);
 			this.DragDrop += new System.Windows.Forms.DragEventHandler(this.OnDragDrop);
-			this.Shown += new System.EventHandler(this.OnFormShown2);
+			this.Shown += new System.EventHandler(this.OnMainWindowShown);
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainWindow_Closing);
 			this.mainMenu.ResumeLayout(false);
 			this.mainMenu.PerformLayout();

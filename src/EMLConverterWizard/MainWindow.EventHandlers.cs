@@ -97,7 +97,7 @@ namespace EMLConverterWizard
 				node.Checked = treeNode.Checked;
 			}
 		}
-		private void OnFolderNodeExpanding(object sender, TreeViewEventArgs e)
+		private void OnFolderNodeExpanded(object sender, TreeViewEventArgs e)
 		{
 
 			DirectoryInfo directoryInfo;

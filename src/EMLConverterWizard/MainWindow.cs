@@ -106,7 +106,7 @@ namespace EMLConverterWizard
                 e.Effect = DragDropEffects.None;
             }
         }
-        private void OnFormShown2(object sender, EventArgs e)
+        private void OnMainWindowShown(object sender, EventArgs e)
         {
             // Set temp folder for work to be done.
             tempFolder = System.IO.Path.GetTempPath();

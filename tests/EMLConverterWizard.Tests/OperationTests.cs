@@ -77,7 +77,7 @@ namespace EMLConverterWizard.Tests
 		{
 			string folder = Wizard.Run("passwordRadioButton", window =>
 			{
-				Wizard.Call(window, "OnFormShown2", window, EventArgs.Empty);
+				Wizard.Call(window, "OnMainWindowShown", window, EventArgs.Empty);
 				Wizard.Get<TextBox>(window, "userPasswordTextBox").Text = "user";
 				Wizard.Get<TextBox>(window, "ownerPasswordTextBox").Text = "owner";
 			});

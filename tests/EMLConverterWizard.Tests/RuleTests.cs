@@ -47,7 +47,7 @@ namespace EMLConverterWizard.Tests
 			Wizard.MakeSample(source, "a.pdf");
 			File.WriteAllText(Path.Combine(source, "b.pdf"), "not a pdf");
 			MainWindow window = new MainWindow();
-			Wizard.Call(window, "OnFormShown2", window, EventArgs.Empty);
+			Wizard.Call(window, "OnMainWindowShown", window, EventArgs.Empty);
 			Wizard.Get<RadioButton>(window, "passwordRadioButton").Checked = true;
 			Wizard.Get<TextBox>(window, "userPasswordTextBox").Text = "user";
 			Wizard.Call(window, "ProcessPdfFiles", 0, 6, output, source, "");
